@@ -659,7 +659,7 @@ namespace 主界面.DALayer
        /// <param name="sqls"></param>
        /// <param name="paras"></param>
        /// <returns></returns>
-        private bool 登记库存总表新项目(ArrayList arMaterial, ArrayList arSpec,  ArrayList sqls, ArrayList paras)
+        private bool 登记库存总表新项目(ArrayList arMaterial, ArrayList arSpec,  ArrayList sqls, ArrayList paras = null)
         {
             string sql;
             OleDbCommand cmd = new OleDbCommand();
@@ -710,8 +710,8 @@ namespace 主界面.DALayer
                     cmdTran.Parameters.Clear();
                     // Each entry in paras must be an object[] whose length matches the number of
                     // "?" marks in the SQL at the same index. A null value is sent as an empty
-                    // string.
-                    foreach (object value in (object[])paras[index])
+                    // string. Without paras, each SQL is a complete statement.
+                    if (paras != null) foreach (object value in (object[])paras[index])
                         cmdTran.Parameters.AddWithValue("?", value ?? "");
                     cmdTran.ExecuteNonQuery();
                 }

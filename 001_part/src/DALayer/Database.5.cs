@@ -300,7 +300,7 @@ namespace 主界面.DALayer
         /// <summary>
         /// 报表_汇总统计数据_通用写入_按字段
         /// </summary>
-        public bool 报表_汇总统计数据_通用写入_按字段(string mdf表名称, 主界面.COMM.SheetDataItem[] data)
+        public bool 报表_汇总统计数据_通用写入_按字段(string mdf表名称, params 主界面.COMM.SheetDataItem[] data)
         {
             if (!(data.Length > 0))
                 return false;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using 主界面.TypedDataSetTableAdapter;
-using 主界面.Dao;
 using System.Collections;
 using 主界面.BLEntityClass;
 using System.Data.OleDb;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data.OleDb;
 using 主界面.BLEntityClass;
-using 主界面.BLLayer;
 using System.Collections;
 
 namespace 主界面.DALayer

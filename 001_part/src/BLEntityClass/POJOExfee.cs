@@ -1,11 +1,11 @@
 namespace 主界面.BLEntityClass
 {
     /// <summary>
-    /// Plain record for one compensation charge item; its fields are public and start unset.
+    /// Plain record for one fee template item (附加费模板 or 赔偿费模板); its fields are public and start unset.
     /// </summary>
-    class POJOCompensation
+    public class POJOExfee
     {
-        public POJOCompensation()
+        public POJOExfee()
         { }
 
         #region Model
