@@ -213,7 +213,7 @@ namespace 主界面.DALayer
                     {
                         bb.ex_name = sh.赔偿费项目名称;
                         bb.ex_cash = Convert.ToDouble(sh.赔偿费金额);
-                        this.模糊查询附赔费项目参数("附加费模板", sh.赔偿费项目名称,out tempStrNunit,out tempStrPunit);
+                        this.模糊查询附赔费项目参数("赔偿费模板", sh.赔偿费项目名称,out tempStrNunit,out tempStrPunit);
                     }
 
                     bb.pieceunit = "";
