@@ -1,0 +1,179 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Reporting.WinForms;
+using Xunit;
+using 主界面.BLEntityClass;
+using 主界面.COMM;
+using 主界面.DALayer;
+
+namespace 主界面.Tests
+{
+    /// <summary>
+    /// The main window as the program joins it: logged in through FormLogin, driven through its
+    /// inputs and menu items, with the screens it opens read back.
+    /// </summary>
+    public class MainWindowTests : IDisposable
+    {
+        private readonly Database db = TestDatabase.Fresh();
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                f.Dispose();
+            }
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        private static FormLogin LoginWith(string password)
+        {
+            FormLogin login = new FormLogin();
+            login.Show();
+            Find<TextBox>(login, "txtPassword").Text = password;
+            Find<Button>(login, "btnLogin").PerformClick();
+            return login;
+        }
+
+        private static Form主界面 Login()
+        {
+            LoginWith("admin");
+            return Application.OpenForms.OfType<Form主界面>().Single();
+        }
+
+        private static void Click(Form主界面 main, string item)
+        {
+            main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Name == item).PerformClick();
+        }
+
+        private static string Report<T>() where T : Form
+        {
+            T f = Application.OpenForms.OfType<T>().Last();
+            return f.Controls.OfType<ReportViewer>().Single().Controls[0].Text;
+        }
+
+        /// <summary>
+        /// Answers every message box the action shows and returns their texts.
+        /// </summary>
+        private static List<string> Answering(Action action)
+        {
+            var texts = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                        box.DialogResult = DialogResult.Yes;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return texts;
+        }
+
+        private POJOContract AddContract(int sno, string name)
+        {
+            var c = new POJOContract { sno = sno, type = "租出", date = new DateTime(2024, 3, 1), name = name, address = name + "工地", call = "张三", phone = "139", calcmethod = "3 入库月整月，出库月整月", moreback = "", rentmethod = "保持不变", rate = 100 };
+            var price = new POJORentMaterial { sno = sno, name = "钢管", feeunit = "0.5", priceunit = "元/米·天", startdate = new DateTime(2024, 1, 1), enddate = new DateTime(2025, 12, 31) };
+            Assert.True(db.AddNewContract(c, new ArrayList { price }));
+            return c;
+        }
+
+        [Fact]
+        public void Login_refuses_a_wrong_password_and_stays()
+        {
+            FormLogin login = LoginWith("wrong");
+            Assert.Equal("用户名或密码错误", Find<Label>(login, "lblMessage").Text);
+            Assert.True(login.Visible);
+            Assert.Empty(Application.OpenForms.OfType<Form主界面>());
+        }
+
+        [Fact]
+        public void Main_window_title_shows_the_registration_status()
+        {
+            Form主界面 main = Login();
+            Assert.Equal(Properties.Settings.Default.软件名称 + "(未注册)", main.Text);
+        }
+
+        [Fact]
+        public void 报损清单_lists_the_written_off_stock()
+        {
+            Form主界面 main = Login();
+            Click(main, "mnu报损清单");
+            string text = Report<Form报表_报损清单>();
+            Assert.Contains("主界面.报表.Report_报损清单.rdlc", text);
+        }
+    
+
+        [Fact]
+        public void 客户资料_prints_the_chosen_contract()
+        {
+            AddContract(20240001, "甲公司");
+            AddContract(20240002, "乙公司");
+            Form主界面 main = Login();
+            Find<ComboBox>(main, "cmbContract").SelectedItem = "20240002";
+            Click(main, "mnu客户资料");
+            string text = Report<Form报表_合同管理_客户资料打印>();
+            Assert.Contains("乙公司工地", text);
+            Assert.DoesNotContain("甲公司", text);
+        }
+
+        [Fact]
+        public void 附加费约定_saves_the_edited_agreement()
+        {
+            AddContract(20240001, "甲公司");
+            db.模板_表格数据保存(new ArrayList { new POJOExfee { 物品名称 = "钢管", 项目名称 = "运输费", 数量单位 = "米", 费用单位 = "元/米" } }, false, "附加费模板");
+            db.Update指定合同的附加费用数据表(20240001, new ArrayList { new POJOContractFees { sno = 20240001, feetype = "附加费", name = "钢管", project = "运输费", feeunit = "元/米", priceunit = "2" } });
+            Form主界面 main = Login();
+            Click(main, "mnu附加费约定");
+            Form合同附加费赔偿费约定 f = Application.OpenForms.OfType<Form合同附加费赔偿费约定>().Single();
+            DataGridView grid = Find<DataGridView>(f, "DGrid");
+            Assert.Equal("2", grid[4, 0].Value);
+            grid[4, 0].Value = "2.5";
+            List<string> said = Answering(() => ((ToolStrip)f.Controls.Find("toolStrip1", true).Single()).Items["tsBtnSave"].PerformClick());
+            Assert.Equal(new[] { "费用约定已经保存, 共1项" }, said);
+            POJOContractFees saved = (POJOContractFees)db.get指定合同的附加费用数据表(20240001).Cast<object>().Single();
+            Assert.Equal("2.5", saved.priceunit);
+            Assert.Equal("附加费约定已关闭", main.Controls.OfType<StatusStrip>().Single().Items[0].Text);
+        }
+
+        [Fact]
+        public void 附加费模板_opens_the_template_editor_with_the_materials_in_use()
+        {
+            db.AddNewGroup("钢管", "元/米·天", false, out string infor);
+            Form主界面 main = Login();
+            Click(main, "mnu附加费模板");
+            Form附加费新增与修改 f = Application.OpenForms.OfType<Form附加费新增与修改>().Single();
+            Assert.Contains("钢管", ((DataGridViewComboBoxColumn)Find<DataGridView>(f, "EXFeeGrid").Columns[1]).Items.Cast<object>());
+            f.Close();
+            Assert.Equal("附加费模板已关闭", main.Controls.OfType<StatusStrip>().Single().Items[0].Text);
+        }
+
+        [Fact]
+        public void 备份_and_恢复_copy_the_database_file_and_reopen_it()
+        {
+            AddContract(20240001, "甲公司");
+            Form主界面 main = Login();
+            string folder = Path.Combine(Path.GetTempPath(), "rental-tests", Guid.NewGuid().ToString("N"));
+            DBBackAndRestoreClass.setDefaultPath(folder);
+            string backup = main.备份数据();
+            Assert.True(File.Exists(backup));
+            Assert.Contains(backup, DBBackAndRestoreClass.ReadBackLog(Path.Combine(folder, "备份记录.TXT")));
+            AddContract(20240002, "乙公司");
+            Assert.True(main.恢复数据(backup));
+            Assert.Equal(new[] { "20240001" }, Find<ComboBox>(main, "cmbContract").Items.Cast<string>());
+            Assert.Null(Database.getInstance().加载指定合同(20240002));
+        }
+    }
+}
