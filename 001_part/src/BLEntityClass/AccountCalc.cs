@@ -354,8 +354,12 @@ namespace 主界面.BLEntityClass
             }
 
             //循环拿每一种材料类型
+            //MaterialCalc moves 计算区间的起点 to the material's first record unless StartSetMode is 1, so each
+            //material, and the payments and fees after Calc, start again from the caller's start
+            DateTime 起点 = 计算区间的起点;
             for (int i = 0; i < materials.Count; i++)
             {
+                计算区间的起点 = 起点;
                 string materialName = materials[i].ToString();
                 double[] 租还数量 = myDB.get指定材料_特点时间段_租还数量(合同.sno, materialName, 计算区间的起点, ExpirationDate);
                 当前材料_租赁数量 = 租还数量[0];
@@ -382,6 +386,7 @@ namespace 主界面.BLEntityClass
                 Result_产生原始租金 += 当前材料_租金计算值;
                 填写输出表(materialName);
             }
+            计算区间的起点 = 起点;
 
             return true;
         }
