@@ -885,9 +885,8 @@ namespace 主界面.DALayer
         {
             int year = DateTime.Now.Year;
             string RetKeyString = year.ToString();
-            // The year is compared as a number, so any contract number above, say, 2024 qualifies.
-            // That includes eight-digit numbers such as 20240005 and numbers from later years.
-            string selcmd = "Select max([合同编号]) from 合同 where 合同编号 >" + RetKeyString;
+            // Only numbers above yyyy0000 count, so each year's sequence starts again at yyyy0001.
+            string selcmd = "Select max([合同编号]) from 合同 where 合同编号 >" + RetKeyString + "0000";
 
             OleDbCommand cmd = new OleDbCommand(selcmd, conn);
             cmd.CommandType = System.Data.CommandType.Text;

@@ -53,6 +53,10 @@ CREATE TABLE 规格表 (
     单价单位     TEXT COLLATE NOCASE
 );
 
+-- AddNewSpec reads 规格编码 back as the new spec's key, so a spec inserted without one gets its 自动编码.
+CREATE TRIGGER 规格表_规格编码 AFTER INSERT ON 规格表 WHEN NEW.规格编码 IS NULL
+BEGIN UPDATE 规格表 SET 规格编码 = NEW.自动编码 WHERE 自动编码 = NEW.自动编码; END;
+
 
 -- =====================================================================
 -- Contracts and bills
