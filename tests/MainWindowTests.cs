@@ -116,6 +116,81 @@ namespace 主界面.Tests
         }
     
 
+        /// <summary>
+        /// The settlement contract of SettlementTests, chosen with its dates, 累计法 and all three payments.
+        /// </summary>
+        private static Form主界面 LoginForSettlement()
+        {
+            SettlementTests.Enter();
+            Form主界面 main = Login();
+            Find<DateTimePicker>(main, "dtpStart").Value = new DateTime(2024, 3, 16);
+            Find<DateTimePicker>(main, "dtpEnd").Value = new DateTime(2024, 3, 31);
+            Find<CheckBox>(main, "chk预付押金").Checked = true;
+            Find<CheckBox>(main, "chk已付租金").Checked = true;
+            Find<CheckBox>(main, "chk已付运费").Checked = true;
+            return main;
+        }
+
+        [Theory]
+        [InlineData("汇总表1", "Form报表_账目结算_汇总表1", "钢管\t.*\t31\t0\t150\t60\t90\t.*\t1745\t")]
+        [InlineData("汇总表4", "Form报表_账目结算_汇总表4", "钢管\t.*\t31\t0\t150\t60\t90\t.*\t1745\t")]
+        [InlineData("汇总表7", "Form报表_账目结算_汇总表7", "钢管\t.*\t31\t0\t150\t60\t90\t.*\t1745\t")]
+        [InlineData("表2", "Form报表_账目结算_表2", "钢管\t.*\t11\t0\t.*\t495\t")]
+        [InlineData("表3", "Form报表_账目结算_表3", "钢管\t.*\t11\t0\t.*\t495\t")]
+        [InlineData("表5", "Form报表_账目结算_表5", "钢管\t.*\t11\t0\t.*\t495\t")]
+        [InlineData("表6", "Form报表_账目结算_表6", "钢管\t.*\t11\t0\t.*\t495\t")]
+        public void 结算_opens_the_chosen_report_with_the_rent_and_the_amount_owed(string report, string form, string 钢管行)
+        {
+            Form主界面 main = LoginForSettlement();
+            Find<ComboBox>(main, "cmbReport").SelectedItem = report;
+            Click(main, "mnu结算");
+            Form f = Application.OpenForms.Cast<Form>().Single(x => x.GetType().Name == form);
+            string text = f.Controls.OfType<ReportViewer>().Single().Controls[0].Text;
+            // 钢管 as SettlementTests works it out: 1745 in all (31 days, 150 lent, 60 back), 495 for 03-21..31
+            Assert.Matches(钢管行, text);
+            Assert.Contains("壹仟叁佰贰拾伍元整", text);  // 实欠费用 1325 in 简明计算单IV
+        }
+
+        [Fact]
+        public void 输出Excel_writes_the_open_summary_as_a_table()
+        {
+            Form主界面 main = LoginForSettlement();
+            Find<ComboBox>(main, "cmbReport").SelectedItem = "汇总表7";
+            Click(main, "mnu结算");
+            string file = Path.Combine(Application.StartupPath, "Excel输出表", "报表_账目结算汇总表7.tsv");
+            File.Delete(file);
+            Click(main, "mnu输出Excel");
+            string[] lines = File.ReadAllLines(file);
+            Assert.Contains(lines, l => l.StartsWith("20240001\t华建公司") && l.Contains("\t钢管\t") && l.Contains("\t1745\t"));
+            Assert.Contains("\t80\t1636", lines);   // 表七_1: 月付租金率 80, 2045 × 80%
+        }
+
+        [Fact]
+        public void 全部客户汇总_saves_every_contract_and_opens_表十二()
+        {
+            Form主界面 main = LoginForSettlement();
+            AddContract(20240002, "乙公司");
+            Click(main, "mnu全部客户汇总");
+            string text = Report<Form报表_账目结算_汇总表十二>();
+            Assert.Contains("rp_结算日期_起点\t2024-03-16", text);
+            // 华建公司: rent 2045, 附加费 80, 押金 500, 已付租金 300, 实欠 1325; 乙公司 has no bills.
+            Assert.Matches("20240001\t华建公司\t租出\t.*\t2045\t80\t0\t2125\t500\t300\t0\t1325", text);
+            Assert.Matches("20240002\t乙公司\t.*\t0\t0\t0\t0\t0\t0\t0\t0", text);
+        }
+
+        [Fact]
+        public void 合同核查_lists_each_material_and_the_totals()
+        {
+            Form主界面 main = LoginForSettlement();
+            Click(main, "mnu合同核查");
+            string[] rows = Find<ListView>(main, "lvResult").Items.Cast<ListViewItem>()
+                .Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text))).ToArray();
+            Assert.Contains("钢管 150 60 90 1745.00", rows);
+            Assert.Contains("扣件 200 200 0 300.00", rows);
+            Assert.Contains("产生租金    2045.00", rows);
+            Assert.Contains("实欠费用    1325.00", rows);
+        }
+
         [Fact]
         public void 客户资料_prints_the_chosen_contract()
         {

@@ -34,8 +34,8 @@ namespace 主界面.Tests
             return new POJOBackBill { billno = no, backdate = day, name = name, materialtype = spec, pieces = n, pieceunit = unit, numbers = n, numberunit = unit };
         }
 
-        /// <summary>Enters the contract and its bills, then runs the engine; stop adds 报停 03-16..03-20.</summary>
-        static Database Settle(int method, bool stop = false, bool fromMarch16 = false)
+        /// <summary>Enters the contract and its bills on a fresh database; stop adds 报停 03-16..03-20.</summary>
+        internal static Database Enter(bool stop = false)
         {
             Database db = TestDatabase.Fresh();
             var contract = new POJOContract { sno = Sno, type = "租出", date = D(2, 28), name = "华建公司", address = "幸福路1号", call = "张工",
@@ -54,7 +54,13 @@ namespace 主界面.Tests
             var fee = Back("0005", D(3, 21), "钢管", "", 2, "车"); fee.billtype = 31; fee.price = 40; fee.ex_name = "运费"; fee.ex_cash = 80;
             Assert.Equal("", db.增加归还新账单(Sno, new ArrayList { Back("0005", D(3, 21), "钢管", "Φ48", 60, "根"), fee }, null, out n));
             Assert.Equal("", db.增加归还新账单(Sno, new ArrayList { Back("0006", D(3, 26), "扣件", "直角", 200, "套") }, null, out n));
+            return db;
+        }
 
+        /// <summary>Enters the contract and its bills, then runs the engine.</summary>
+        static Database Settle(int method, bool stop = false, bool fromMarch16 = false)
+        {
+            Database db = Enter(stop);
             db.清空所有统计表();
             var calc = new AccountCalc(db, db.加载指定合同(Sno), D(3, 31), method, "1110");
             if (fromMarch16) { calc.Set设置时间段计算标志(D(3, 16)); calc.StartSetMode = 1; }

@@ -158,8 +158,16 @@ namespace 主界面
                 lblStatus.Text = "请先打开汇总表1、4、7或十二";
                 return;
             }
-            输出Excel表();
             lblStatus.Text = "已输出到 " + Path.Combine(Application.StartupPath, "Excel输出表");
+            try
+            {
+                输出Excel表();
+            }
+            catch (System.ComponentModel.Win32Exception ex)
+            {
+                // The table is written before the system is asked to open it.
+                lblStatus.Text += "，无法打开: " + ex.Message;
+            }
         }
 
         private void mnu全部客户汇总_Click(object sender, EventArgs e)

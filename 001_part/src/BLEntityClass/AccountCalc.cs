@@ -253,7 +253,11 @@ namespace 主界面.BLEntityClass
             按月计租 = myDB.get租金计算的时间单位(当前材料_材料类别);
 
             Error = "";
+            //MaterialCalc moves 计算区间的起点 to the material's first record unless StartSetMode is 1, so the
+            //next material, and the fees after it, start again from the caller's start
+            DateTime 起点 = 计算区间的起点;
             当前材料_租金计算值 = MaterialCalc(当前材料_材料类别);
+            计算区间的起点 = 起点;
 
             if (Error == "")
             {
