@@ -123,7 +123,7 @@ namespace 主界面.Tests
                 Rows(db, "select 物品名称, 规格名称, 购入件数, 购入数量, 报损件数, 报损数量, 租出件数, 租出数量, 租出归还件数, 租出归还数量, 现库存件数, 现库存数量 from 库存明细表"));
         }
 
-        private static POJOStock StockEntry(string type, System.DateTime date, int pieces)
+        internal static POJOStock StockEntry(string type, System.DateTime date, int pieces)
         {
             return new POJOStock
             {

@@ -109,19 +109,22 @@ namespace 主界面.Tests
         [Fact]
         public void 报损清单_lists_the_written_off_stock()
         {
+            db.保存库存输入(new ArrayList { DatabaseJobsTests.StockEntry("购入", new DateTime(2024, 2, 20), 100), DatabaseJobsTests.StockEntry("报损", new DateTime(2024, 2, 25), 2) }, false);
             Form主界面 main = Login();
             Click(main, "mnu报损清单");
             string text = Report<Form报表_报损清单>();
-            Assert.Contains("主界面.报表.Report_报损清单.rdlc", text);
+            Assert.Matches("钢管\t6米\t.*\t2\t12\t", text);
+            Assert.DoesNotContain("购入", text);
         }
     
 
         /// <summary>
         /// The settlement contract of SettlementTests, chosen with its dates, 累计法 and all three payments.
         /// </summary>
-        private static Form主界面 LoginForSettlement()
+        private static Form主界面 LoginForSettlement(Action more = null)
         {
             SettlementTests.Enter();
+            more?.Invoke();
             Form主界面 main = Login();
             Find<DateTimePicker>(main, "dtpStart").Value = new DateTime(2024, 3, 16);
             Find<DateTimePicker>(main, "dtpEnd").Value = new DateTime(2024, 3, 31);
@@ -189,6 +192,35 @@ namespace 主界面.Tests
             Assert.Contains("扣件 200 200 0 300.00", rows);
             Assert.Contains("产生租金    2045.00", rows);
             Assert.Contains("实欠费用    1325.00", rows);
+        }
+
+        [Fact]
+        public void 合同对比_compares_two_contracts_in_表十四()
+        {
+            Form主界面 main = LoginForSettlement(() =>
+            {
+                AddContract(20240002, "乙公司");
+                int n;
+                db.增加租赁新账单(20240002, new ArrayList { new POJORentBill { billno = "0007", rentdate = new DateTime(2024, 3, 1), name = "钢管", materialtype = "Φ48", materialalias = "", pieces = 10, numbers = 10, price = 0.5, note = "" } }, out n);
+            });
+            Find<ComboBox>(main, "cmbContract2").SelectedItem = "20240002";
+            Click(main, "mnu合同对比");
+            string text = Report<Form报表_报表通用显示输出>();
+            Assert.Contains("rp_name1\t华建公司 / 乙公司", text);
+            // 钢管: 1745 under 华建公司 against 10 × 0.5 × 31 days = 155 under 乙公司.
+            Assert.Matches("钢管\t.*\t150\t60\t90\t1745\t10\t0\t10\t155", text);
+        }
+
+        [Fact]
+        public void 材料统计_by_period_lists_the_bills_of_the_period()
+        {
+            Form主界面 main = LoginForSettlement();
+            Find<CheckBox>(main, "chk按时间段").Checked = true;
+            Click(main, "mnu材料统计");
+            string text = Report<Form报表_表20_II>();
+            Assert.Matches("0005\t2024-03-21\t钢管\tΦ48\t", text);
+            Assert.Matches("0006\t2024-03-26\t扣件\t直角\t", text);
+            Assert.DoesNotContain("2024-03-01", text);
         }
 
         [Fact]
