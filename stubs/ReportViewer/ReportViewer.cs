@@ -212,6 +212,7 @@ namespace Microsoft.Reporting.WinForms
         public void RefreshReport()
         {
             view.Text = localReport.Content(true).Replace("\r\n", "\n").Replace("\n", "\r\n");
+            view.Select(0, 0);
         }
     }
 }
