@@ -98,8 +98,15 @@ namespace 主界面
             return calc;
         }
 
-        private void 显示(Form f)
+        /// <summary>
+        /// Shows a screen; a settlement summary also becomes the one 输出Excel exports.
+        /// </summary>
+        private void 显示(Form f, Action 输出Excel = null)
         {
+            if (输出Excel != null)
+            {
+                输出Excel表 = 输出Excel;
+            }
             f.Show();
             lblStatus.Text = f.Text;
         }
@@ -123,18 +130,15 @@ namespace 主界面
             {
                 case "汇总表1":
                     Form报表_账目结算_汇总表1 f1 = new Form报表_账目结算_汇总表1 { myDB = myDB };
-                    输出Excel表 = f1.输出Excel表;
-                    显示(f1);
+                    显示(f1, f1.输出Excel表);
                     break;
                 case "汇总表4":
                     Form报表_账目结算_汇总表4 f4 = new Form报表_账目结算_汇总表4 { myDB = myDB };
-                    输出Excel表 = f4.输出Excel表;
-                    显示(f4);
+                    显示(f4, f4.输出Excel表);
                     break;
                 case "汇总表7":
                     Form报表_账目结算_汇总表7 f7 = new Form报表_账目结算_汇总表7 { myDB = myDB };
-                    输出Excel表 = f7.输出Excel表;
-                    显示(f7);
+                    显示(f7, f7.输出Excel表);
                     break;
                 case "表2":
                     显示(new Form报表_账目结算_表2 { myDB = myDB });
@@ -184,8 +188,7 @@ namespace 主界面
             Form报表_账目结算_汇总表十二 f = new Form报表_账目结算_汇总表十二 { myDB = myDB };
             f.StartDate = dtpStart.Value.ToString("yyyy-MM-dd");
             f.EndDate = dtpEnd.Value.ToString("yyyy-MM-dd");
-            输出Excel表 = f.输出Excel表;
-            显示(f);
+            显示(f, f.输出Excel表);
         }
 
         private void mnu合同核查_Click(object sender, EventArgs e)
