@@ -301,10 +301,12 @@ namespace 主界面
         /// <summary>
         /// The database file that Database's connection string names.
         /// </summary>
-        internal static string 数据库文件()
+        private string 数据库文件()
         {
-            string dir = AppDomain.CurrentDomain.GetData("DataDirectory") as string ?? AppDomain.CurrentDomain.BaseDirectory;
-            return Path.Combine(dir, "Data", "建筑材料租赁.mdb");
+            using (System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(myDB.getConnectStirng()))
+            {
+                return conn.DataSource;
+            }
         }
 
         private void mnu备份_Click(object sender, EventArgs e)
