@@ -252,7 +252,44 @@ namespace 主界面.Tests
             Assert.Equal(new[] { "费用约定已经保存, 共1项" }, said);
             POJOContractFees saved = (POJOContractFees)db.get指定合同的附加费用数据表(20240001).Cast<object>().Single();
             Assert.Equal("2.5", saved.priceunit);
-            Assert.Equal("附加费约定已关闭", main.Controls.OfType<StatusStrip>().Single().Items[0].Text);
+            Assert.Equal("附加费约定已保存", main.Controls.OfType<StatusStrip>().Single().Items[0].Text);
+        }
+
+        /// <summary>
+        /// Lets the message loop run for a moment and counts the grid's paints; a grid that keeps
+        /// repainting is hidden after the bound, so the loop returns and the count shows it.
+        /// </summary>
+        private static int PaintsWhileShown(DataGridView grid)
+        {
+            int paints = 0;
+            grid.Paint += (s, e) => { if (++paints > 20) grid.Visible = false; };
+            for (int i = 0; i < 30; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return paints;
+        }
+
+        [Fact]
+        public void 附加费约定_grid_settles_after_numbering_its_rows()
+        {
+            AddContract(20240001, "甲公司");
+            db.Update指定合同的附加费用数据表(20240001, new ArrayList { new POJOContractFees { sno = 20240001, feetype = "附加费", name = "钢管", project = "运输费", feeunit = "元/米", priceunit = "2" } });
+            Form主界面 main = Login();
+            Click(main, "mnu附加费约定");
+            DataGridView grid = Find<DataGridView>(Application.OpenForms.OfType<Form合同附加费赔偿费约定>().Single(), "DGrid");
+            Assert.InRange(PaintsWhileShown(grid), 1, 20);
+            Assert.Equal(1, grid[0, 0].Value);
+        }
+
+        [Fact]
+        public void 附加费模板_grid_settles_after_numbering_its_rows()
+        {
+            Form主界面 main = Login();
+            Click(main, "mnu附加费模板");
+            DataGridView grid = Find<DataGridView>(Application.OpenForms.OfType<Form附加费新增与修改>().Single(), "EXFeeGrid");
+            Assert.InRange(PaintsWhileShown(grid), 1, 20);
         }
 
         [Fact]

@@ -253,8 +253,10 @@ namespace 主界面
             foreach (DataGridViewRow row in DGrid.Rows)
             {
                 // All rows are renumbered on every row paint, so the numbers stay 1..n after rows
-                // are added or removed.
-                row.Cells[0].Value = row.Index + 1;
+                // are added or removed. A number is written only where it changed, and not on the
+                // new row: each write repaints the cell under Mono, and the new row does not keep it.
+                if (!row.IsNewRow && !Equals(row.Cells[0].Value, row.Index + 1))
+                    row.Cells[0].Value = row.Index + 1;
             }
         }
         private void DGrid_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)

@@ -280,13 +280,15 @@ namespace 主界面
             f.contractno = 合同.sno;
             f.dx_feeItems = myDB.get指定合同的附加费用数据表(合同.sno);
             f.bEditing = true;
+            // The form closes itself after a save; the status line then keeps what the save said.
+            string 保存结果 = null;
             f.CommitDataForFee += (类别, 数据, 编辑模式) =>
             {
                 string err = myDB.Update指定合同的附加费用数据表(合同.sno, 数据);
-                lblStatus.Text = err == "" ? "附加费约定已保存" : "附加费约定保存失败: " + err;
+                lblStatus.Text = 保存结果 = err == "" ? "附加费约定已保存" : "附加费约定保存失败: " + err;
             };
             f.CellDataChanged += () => lblStatus.Text = "附加费约定已修改，尚未保存";
-            f.CloseForm += () => lblStatus.Text = "附加费约定已关闭";
+            f.CloseForm += () => lblStatus.Text = 保存结果 ?? "附加费约定已关闭";
             显示(f);
         }
 
