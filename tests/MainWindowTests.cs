@@ -319,5 +319,27 @@ namespace 主界面.Tests
             Assert.Equal(new[] { "20240001" }, Find<ComboBox>(main, "cmbContract").Items.Cast<string>());
             Assert.Null(Database.getInstance().加载指定合同(20240002));
         }
+
+        [Fact]
+        public void 备份_writes_to_the_shipped_folder_beside_the_working_folder()
+        {
+            string dir = (string)AppDomain.CurrentDomain.GetData("DataDirectory");
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                Properties.Settings.Default.Reload();   // drops what another test set
+                string backup = Login().备份数据();
+                string folder = DBBackAndRestoreClass.getDefaultPath();
+                Assert.NotNull(backup);
+                Assert.Equal(Path.Combine(dir, "示例数据备份"), Path.GetFullPath(folder));
+                Assert.True(File.Exists(Path.Combine(folder, Path.GetFileName(backup))));
+                Assert.Contains(backup, DBBackAndRestoreClass.ReadBackLog(Path.Combine(folder, "备份记录.TXT")));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+            }
+        }
     }
 }

@@ -131,7 +131,7 @@ namespace 主界面.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("D:\\示例数据备份")]
+        [global::System.Configuration.DefaultSettingValueAttribute("示例数据备份")]
         public string 数据备份路径 {
             get {
                 return ((string)(this["数据备份路径"]));
