@@ -89,6 +89,24 @@ namespace 主界面.Tests
         }
 
         [Fact]
+        public void Category_section_of_all_contracts_keeps_each_material_on_its_own_row()
+        {
+            Database db = TestDatabase.Fresh();
+            POJOContract lent = AddContract(db);
+            POJORentBill clamps = RentLine("0001", D(3, 1), 30);
+            POJOBackBill clampsBack = BackLine("0002", D(3, 20), 10);
+            clamps.name = clampsBack.name = "扣件";
+            clamps.materialtype = clampsBack.materialtype = "直角";
+            AddRent(db, lent, clamps, RentLine("0001", D(3, 1), 10));
+            AddBack(db, lent, clampsBack);
+
+            Assert.True(db.材料统计_全部类别_全部日期_表18(0));
+            // 扣件 30 out, 10 back, 20 owed; 钢管 10 out, none back.
+            Assert.Equal(new[] { "扣件|30|10|20", "钢管|10|0|10" },
+                Rows(db, "select 材料类别, " + Counts + " from 报表_类别统计表_合并所有合同 order by 材料类别"));
+        }
+
+        [Fact]
         public void Material_statistics_for_a_period_leave_out_other_dates_and_mark_an_empty_section()
         {
             Database db = TestDatabase.Fresh();

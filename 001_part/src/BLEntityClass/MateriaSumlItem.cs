@@ -46,11 +46,13 @@ namespace 主界面.BLEntityClass
         }
 
         /// <summary>
-        /// Matches contract, date and spec with differing mode, narrower than the spec-only check.
+        /// Matches contract, date, category and spec with differing mode, narrower than the
+        /// spec-only check. The category keeps rows with a placeholder spec (the category sections)
+        /// from pairing across materials.
         /// </summary>
         public bool 同合同日期同规格比较(MateriaSumlItem msi)
         {
-            return (((this.合同编号 == msi.合同编号) && (this.租还日期 == msi.租还日期)) && (this.材料规格 == msi.材料规格)) && (this.租还方式 != msi.租还方式);
+            return ((((this.合同编号 == msi.合同编号) && (this.租还日期 == msi.租还日期)) && (this.材料类别 == msi.材料类别)) && (this.材料规格 == msi.材料规格)) && (this.租还方式 != msi.租还方式);
         }
     }
 }

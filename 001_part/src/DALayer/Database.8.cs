@@ -145,8 +145,8 @@ namespace 主界面.DALayer
         }
 
         /// <summary>
-        /// Same merge-then-insert scheme as above, but matching is by contract, date and spec, and
-        /// remarks are concatenated.
+        /// Same merge-then-insert scheme as above, but matching is by contract, date, category and
+        /// spec, and remarks are concatenated.
         /// </summary>
         private bool 合并并写入表20的分类表(ArrayList ar, string mdf的数据表名称)
         {
