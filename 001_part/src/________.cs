@@ -103,9 +103,10 @@ namespace 主界面
             // The sequence column is set on every paint, so numbers stay 1..n after rows are added
             // or sorted. It is written only where it changed, and not on the new row: each write
             // repaints the cell under Mono, and the new row does not keep it.
-            if (!EXFeeGrid.Rows[e.RowIndex].IsNewRow && !Equals(EXFeeGrid.Rows[e.RowIndex].Cells[0].Value, e.RowIndex + 1))
-                EXFeeGrid.Rows[e.RowIndex].Cells[0].Value = e.RowIndex + 1;
-            EXFeeGrid.Rows[e.RowIndex].Height = EXFeeGrid.RowTemplate.Height;
+            DataGridViewRow row = EXFeeGrid.Rows[e.RowIndex];
+            if (!row.IsNewRow && !Equals(row.Cells[0].Value, e.RowIndex + 1))
+                row.Cells[0].Value = e.RowIndex + 1;
+            row.Height = EXFeeGrid.RowTemplate.Height;
 
         }
 
