@@ -58,12 +58,12 @@ namespace 主界面.Tests
         }
 
         /// <summary>Enters the contract and its bills, then runs the engine.</summary>
-        static Database Settle(int method, bool stop = false, bool fromMarch16 = false)
+        static Database Settle(int method, bool stop = false, bool fromMarch16 = false, int mode = 1)
         {
             Database db = Enter(stop);
             db.清空所有统计表();
             var calc = new AccountCalc(db, db.加载指定合同(Sno), D(3, 31), method, "1110");
-            if (fromMarch16) { calc.Set设置时间段计算标志(D(3, 16)); calc.StartSetMode = 1; }
+            if (fromMarch16) { calc.Set设置时间段计算标志(D(3, 16)); calc.StartSetMode = mode; }
             calc.报表用输出表集 = new[] { "报表_材料租赁汇总结算单I", "报表_材料租赁简明结算单I" };
             Assert.True(calc.Calc());
             Assert.True(calc.Calc已付费运算());
@@ -131,15 +131,15 @@ namespace 主界面.Tests
         }
 
         /// <summary>
-        /// By period from 03-16 (StartSetMode 1): what is out on 03-16 (钢管 150, 扣件 200) is carried in
+        /// By period from 03-16 (StartSetMode 1, or the default 0): what is out on 03-16 (钢管 150, 扣件 200) is carried in
         /// as 前期结余 and charged from 03-16; the payments before 03-16 are not in the period.
         /// 累计法 钢管 150 × 0.5 × 5 (03-16..20) + 90 × 0.5 × 11 = 375 + 495 = 870, 扣件 200 × 0.1 × 10 = 200.
         /// 倒扣法 钢管 150 × 0.5 × 16 − 60 × 0.5 × 11 = 1200 − 330 = 870, 扣件 200 × 0.1 × 16 − 200 × 0.1 × 6 = 200.
         /// </summary>
-        [Theory, InlineData(1), InlineData(2)]
-        public void A_period_starts_from_the_balance_then_out(int method)
+        [Theory, InlineData(1, 1), InlineData(2, 1), InlineData(1, 0)]
+        public void A_period_starts_from_the_balance_then_out(int method, int mode)
         {
-            Database db = Settle(method, fromMarch16: true);
+            Database db = Settle(method, fromMarch16: true, mode: mode);
             Assert.Equal(new[] {
                 "扣件 03-16 03-31 16 0 0 200 0 200 0.1 200 " + method,
                 "钢管 03-16 03-31 16 0 0 60 90 150 0.5 870 " + method }, Rows(db, "报表_材料租赁汇总结算单I", Summary));

@@ -253,8 +253,8 @@ namespace 主界面.BLEntityClass
             按月计租 = myDB.get租金计算的时间单位(当前材料_材料类别);
 
             Error = "";
-            //MaterialCalc moves 计算区间的起点 to the material's first record unless StartSetMode is 1, so the
-            //next material, and the fees after it, start again from the caller's start
+            //MaterialCalc moves 计算区间的起点 to the material's first record unless StartSetMode is 1 or it
+            //settles by period, so the next material, and the fees after it, start again from the caller's start
             DateTime 起点 = 计算区间的起点;
             当前材料_租金计算值 = MaterialCalc(当前材料_材料类别);
             计算区间的起点 = 起点;
@@ -358,8 +358,9 @@ namespace 主界面.BLEntityClass
             }
 
             //循环拿每一种材料类型
-            //MaterialCalc moves 计算区间的起点 to the material's first record unless StartSetMode is 1, so each
-            //material, and the payments and fees after Calc, start again from the caller's start
+            //MaterialCalc moves 计算区间的起点 to the material's first record unless StartSetMode is 1 or it
+            //settles by period, so each material, and the payments and fees after Calc, start again from the
+            //caller's start
             DateTime 起点 = 计算区间的起点;
             for (int i = 0; i < materials.Count; i++)
             {
@@ -482,7 +483,7 @@ namespace 主界面.BLEntityClass
 
 
             System.DateTime temp = new System.DateTime(2000, 1, 1);
-            if ((StartSetMode != 1) || (计算区间的起点 <= temp))
+            if ((StartSetMode != 1 && !按时间段计算) || (计算区间的起点 <= temp))
             {
                 计算区间的起点 = ExpirationDate;
                 if (计算单.Count > 0)
