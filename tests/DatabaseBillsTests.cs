@@ -79,6 +79,18 @@ namespace 主界面.Tests
             Assert.True(db.调整库存("归还账单", "删除", c, now, null, "归还"));
             Assert.Equal(new[] { "-10|-60" }, Stock(db));
             Assert.Equal(31, ((POJOBackBill)Assert.Single(db.get合同归还账单(c.sno))).billtype);
+
+            // A compensated line takes from the stock; changed and still compensated, the old
+            // amount goes back and the new one is taken.
+            POJOBackBill lost = BackLine("0003", D(3, 25), 2);
+            lost.pc_flag = true;
+            AddBack(db, c, lost);
+            Assert.Equal(new[] { "-12|-72" }, Stock(db));
+            POJOBackBill stored = db.get合同归还账单(c.sno).Cast<POJOBackBill>().Single(b => b.pc_flag);
+            POJOBackBill more = BackLine("0003", D(3, 25), 3);
+            more.pc_flag = true;
+            Assert.True(db.调整库存("归还账单", "修改", c, stored, new ArrayList { more }, "归还"));
+            Assert.Equal(new[] { "-13|-78" }, Stock(db));
         }
 
         [Fact]

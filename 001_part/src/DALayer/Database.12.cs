@@ -514,11 +514,11 @@ namespace 主界面.DALayer
                             }
                             if (pj_po_pri.pc_flag && rb1.pc_flag)
                             {
-                                sql1 = "update 库存总表 set 数量 = 数量 - ?, 件数 = 件数 - ? where 物品名称 = ? and 规格名称 = ?";
+                                sql1 = "update 库存总表 set 数量 = 数量 + ?, 件数 = 件数 + ? where 物品名称 = ? and 规格名称 = ?";
                                 ar_sql.Add(sql1);
                                 ar_para.Add(new object[] { pj_po_pri.numbers, pj_po_pri.pieces, name_pri, spec_pri });
 
-                                sql1 = "update 库存总表 set 数量 = 数量 + ?, 件数 = 件数 + ? where 物品名称 = ? and 规格名称 = ?";
+                                sql1 = "update 库存总表 set 数量 = 数量 - ?, 件数 = 件数 - ? where 物品名称 = ? and 规格名称 = ?";
                                 ar_sql.Add(sql1);
                                 ar_para.Add(new object[] { number_now, n, name_now, spec_now });
                             }
