@@ -265,9 +265,13 @@ namespace 主界面.Tests
         {
             Database db = TestDatabase.Fresh();
             POJOContract c = Contract(db, "租出", "宏达建筑");
-            Assert.False(db.AddNewContract(c, null));
+            Assert.False(db.AddNewContract(c, new ArrayList { new POJORentMaterial { sno = c.sno, name = "钢管" } }));
             Assert.Null(db.加载指定合同(c.sno));
             Assert.True(db.ValidNewContract(c));
+            // A contract without materials is stored as it is.
+            Assert.True(db.AddNewContract(c, null));
+            Assert.Equal("宏达建筑", db.加载指定合同(c.sno).name);
+            Assert.Null(db.getMaterialsDataForSpecialContract(c.sno, "", ""));
         }
     }
 }

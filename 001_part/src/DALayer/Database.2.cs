@@ -56,7 +56,9 @@ namespace 主界面.DALayer
             // order must match the procedure's declared parameter order. That is why @cdate (p3)
             // comes after @addr (p5) and there is no p11.
             cmd.Parameters.AddRange(new OleDbParameter[] { p1, p2, p4, p5, p3, p6, p7, p8, p9, p10, p12,p13 });
-            int nRet = cmd.ExecuteNonQuery();
+            int nRet;
+            try { nRet = cmd.ExecuteNonQuery(); }
+            catch (Exception) { nRet = 0; }
             if (nRet <= 0)
             {
                 trans.Rollback();    ///事务撤销
@@ -79,9 +81,8 @@ namespace 主界面.DALayer
             int nbits = 0;
             try
             {
-                // If materials is null, foreach throws here. The catch below then rolls back the
-                // contract insert and returns false.
-                foreach (POJORentMaterial m in materials)
+                // A contract without materials (null) is committed with none.
+                if (materials != null) foreach (POJORentMaterial m in materials)
                 {
                     c1.Value = m.sno;
                     c2.Value = m.name;
