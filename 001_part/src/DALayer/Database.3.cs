@@ -728,15 +728,19 @@ namespace 主界面.DALayer
         public string 修改租赁账单(POJORentBill oldBill, POJOContract contract,ArrayList arNewBill, out int cnt)
         {
             // Deletes the bill with oldBill.id, then inserts each bill in arNewBill under the
-            // contract's sno. A null or empty arNewBill returns "" before anything is deleted.
+            // contract's sno, in one transaction. A null or empty arNewBill returns "" before
+            // anything is deleted.
             cnt = 0;
             if (arNewBill == null || arNewBill.Count <= 0) return "";
+            OleDbTransaction Tx = conn.BeginTransaction();
             OleDbCommand comm = new OleDbCommand("proc租赁账单新增", conn);
+            comm.Transaction = Tx;
             comm.CommandType = System.Data.CommandType.StoredProcedure;
             try
             {
                 #region 步一: 删除记录
                 OleDbCommand comm2 = new OleDbCommand("proc租赁账单删除", conn);
+                comm2.Transaction = Tx;
                 comm2.CommandType = System.Data.CommandType.StoredProcedure;
                 // Only the id of the old bill is used to find the row to delete.
                 OleDbParameter opatr10 = new OleDbParameter("@id", OleDbType.Integer);
@@ -799,6 +803,7 @@ namespace 主界面.DALayer
                     int ii = comm.ExecuteNonQuery();
                     if (ii <= 0)//当这项有错时
                     {
+                        Tx.Rollback();
                         return "新增加的条目有错";
                     }
                 }
@@ -806,11 +811,15 @@ namespace 主界面.DALayer
             }
             catch (Exception ex)
             {
+                Tx.Rollback();
                 string x = ex.Message;
+                Tx.Dispose();
                 return x + "。 ";
             }
             // cnt is set only after all new bills are inserted.
             cnt = arNewBill.Count;
+            Tx.Commit();
+            Tx.Dispose();
             return "";
         }
         #endregion
