@@ -125,6 +125,9 @@ namespace 主界面.Tests
         public void Materials_and_specs_are_defined_changed_listed_and_deleted()
         {
             Database db = TestDatabase.Fresh();
+            // The spec grid is padded to 100 rows, also before any spec was loaded.
+            Assert.True(db.AddNewSpecTemp("钢管"));
+            Assert.Equal(100, db.GetMaterialDS().Tables["规格管理表"].Rows.Count);
             AddSpec(db);
             Assert.True(db.新规格入库(Spec("3米", "GG3", 3)));
             DataTable groups = db.GetMaterialDS().Tables["物品管理表"];

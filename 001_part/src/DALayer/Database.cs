@@ -338,9 +338,10 @@ namespace 主界面.DALayer
                 DataColumn column3 = new DataColumn("系数");
                 DataColumn column4 = new DataColumn("件数单位");
                 DataColumn column5 = new DataColumn("数量单位");
+                DataColumn column6 = new DataColumn("修改");
 
                 DataColumnCollection columns = table.Columns;
-                columns.AddRange(new DataColumn[] { column1, column2, column3, column4, column5 });
+                columns.AddRange(new DataColumn[] { column1, column2, column3, column4, column5, column6 });
             }
             else
             {
@@ -359,9 +360,7 @@ namespace 主界面.DALayer
                 row[2] = (float)0;
                 row[3] = "";
                 row[4] = "";
-                // The table is built with five columns (indexes 0 to 4), so index 5 does not exist
-                // when this method created the table. It only works if the table was already
-                // filled by GetSpecDS, which has more columns.
+                // Index 5 is 修改, as in the table GetSpecDS fills.
                 row[5] = true;
 
                 table.Rows.Add(row);
