@@ -204,6 +204,7 @@ namespace 主界面.Tests
             Assert.True(db.DeleteSpec(spec));
             Assert.True(db.DeleteGroup("焊管"));
             Assert.Equal("", ((ClassMaterialSheet)Assert.Single(db.GetAllMaterialSheet())).GKey);
+            Assert.Equal("", ((ClassMaterialSheet)Assert.Single(db.GetAllMaterialSheet2())).GKey);
             Assert.True(db.DeleteCategory(category));
             Assert.Empty(db.GetAllMaterialSheet());
         }

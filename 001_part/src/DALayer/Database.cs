@@ -650,17 +650,17 @@ namespace 主界面.DALayer
 
                 tagClassSheet.CKey = dr["分类编码"].ToString();
                 tagClassSheet.category = dr["分类名称"].ToString();
-                // Unlike GetAllMaterialSheet, this version has no DBNull checks. A category with
-                // no type or specification gives "" here, and Convert.ToInt32 throws on it.
+                // A category with no type or specification gives "" here, and its icons stay 0, as
+                // in GetAllMaterialSheet.
                 tagClassSheet.CPicID = Convert.ToInt32(dr["分类图标"].ToString());
 
                 tagClassSheet.GKey = dr["物品编码"].ToString();
                 tagClassSheet.Group = dr["物品名称"].ToString();
-                tagClassSheet.GPicID = Convert.ToInt32(dr["物品图标"].ToString());
+                if (dr["物品编码"] != DBNull.Value) tagClassSheet.GPicID = Convert.ToInt32(dr["物品图标"].ToString());
 
                 tagClassSheet.SKey = dr["规格编码"].ToString();
                 tagClassSheet.Spec = dr["规格名称"].ToString();
-                tagClassSheet.SPicID = Convert.ToInt32(dr["规格图标"].ToString());
+                if (dr["规格编码"] != DBNull.Value) tagClassSheet.SPicID = Convert.ToInt32(dr["规格图标"].ToString());
                 tagClassSheet.PriceUnit = dr["单价单位"].ToString();
             }
 
