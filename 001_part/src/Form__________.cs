@@ -436,7 +436,7 @@ namespace 主界面
             {
                 if (DGrid.SelectedRows.Count > 0)
                 {
-                    DGrid.Rows.RemoveAt(0);
+                    DGrid.Rows.Remove(DGrid.SelectedRows[0]);
                     DGrid.Refresh();
                 }
             }
