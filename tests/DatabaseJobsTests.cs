@@ -235,6 +235,8 @@ namespace 主界面.Tests
             POJOContractFees readFee = (POJOContractFees)Assert.Single(db.get指定合同的附加费用数据表(c.sno));
             Assert.Equal(("附加费", "清洗费", "2.5", "元/根"), (readFee.feetype, readFee.project, readFee.priceunit, readFee.feeunit));
             Assert.Equal(2.5, db.get合同_类型_物品_项目查询_查询合同附加费赔偿费约定表(c.sno, "附加费", "钢管", "清洗费"));
+            db.ExecUpdateStatement("update 合同附加费赔偿费约定表 set 费用单价 = null");
+            Assert.Equal(0, db.get合同_类型_物品_项目查询_查询合同附加费赔偿费约定表(c.sno, "附加费", "钢管", "清洗费"));
             POJOContractDatesRanges readStop = (POJOContractDatesRanges)Assert.Single(db.get指定合同的报停日期设定表(c.sno));
             Assert.Equal((D(4, 1), D(4, 10)), (readStop.start, readStop.end));
 

@@ -713,7 +713,7 @@ namespace 主界面.DALayer
             OleDbDataReader rd = cmd.ExecuteReader();
             if ( rd.Read() )
             {
-                if (rd["费用单价"] != null)
+                if (rd["费用单价"] != DBNull.Value)
                 {
                     nRet = Convert.ToDouble( rd["费用单价"]);
                 }
