@@ -192,6 +192,12 @@ namespace 主界面.Tests
             Assert.Contains("扣件 200 200 0 300.00", rows);
             Assert.Contains("产生租金    2045.00", rows);
             Assert.Contains("实欠费用    1325.00", rows);
+
+            // By period from 03-16: rent 1070 and the 附加费 80 of 03-21; the payments came before.
+            Find<CheckBox>(main, "chk按时间段").Checked = true;
+            Click(main, "mnu合同核查");
+            Assert.Contains("实欠费用    1150.00", Find<ListView>(main, "lvResult").Items.Cast<ListViewItem>()
+                .Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text))));
         }
 
         [Fact]

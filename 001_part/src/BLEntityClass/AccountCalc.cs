@@ -832,7 +832,7 @@ namespace 主界面.BLEntityClass
             }
 
             附赔计次 = n;
-            return myDB.get统计合同附加费赔偿费运费小三费(合同.sno, 合同.date, ExpirationDate);
+            return myDB.get统计合同附加费赔偿费运费小三费(合同.sno, 按时间段计算 ? 计算区间的起点 : 合同.date, ExpirationDate);
         }
         /// <summary>
         /// 根据合同编号、计价日期，查出该合同下期间（计价日期前）的该物资全部租还记录

@@ -783,7 +783,7 @@ namespace 主界面.DALayer
             double[] p = new double[5];
 
             string sql = "SELECT 账单类型, sum(附加费金额), sum(预付押金), sum(已付租金), sum(已付运费) " +
-                        "FROM 合同租赁账单 WHERE 合同编号=@sno and 租赁日期<=@expdate " +
+                        "FROM 合同租赁账单 WHERE 合同编号=@sno and 租赁日期>=@startdate and 租赁日期<=@expdate " +
                         "AND 账单类型 >=20 GROUP BY 账单类型 ORDER BY 账单类型";
 
             OleDbCommand cmd = new OleDbCommand();
@@ -794,10 +794,14 @@ namespace 主界面.DALayer
             OleDbParameter para_sno = new OleDbParameter("@sno", OleDbType.Integer);
             para_sno.Value = sno;
 
+            OleDbParameter para_start = new OleDbParameter("@startdate", OleDbType.DBDate);
+            para_start.Value = startDate;
+
             OleDbParameter para_date = new OleDbParameter("@expdate", OleDbType.DBDate);
             para_date.Value = ExpDate;
 
             cmd.Parameters.Add(para_sno);
+            cmd.Parameters.Add(para_start);
             cmd.Parameters.Add(para_date);
 
             int billtype = 0;
