@@ -618,6 +618,7 @@ namespace 主界面.DALayer
                 uinfor.操作项目数量 = j;
                 ar.Add(uinfor);
             }
+            dr.Close();
             cmd.Dispose();
             return ar;
         }
@@ -734,6 +735,7 @@ namespace 主界面.DALayer
                 }
                 uinfor.操作项目数量 = j;
             }
+            dr.Close();
             cmd.Dispose();
             return uinfor;
         }

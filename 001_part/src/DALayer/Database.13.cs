@@ -285,6 +285,7 @@ namespace 主界面.DALayer
                    // Only the first column of the first row is used.
                    i = Convert.ToInt32(reader[0]);
                 }
+                reader.Close();
             cmd.Dispose();
             return i;
         }

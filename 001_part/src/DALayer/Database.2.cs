@@ -590,6 +590,7 @@ namespace 主界面.DALayer
                 // the procedure returns the same key twice.
                 list.Add(rd[0].ToString(), rd[1].ToString());
             }
+            rd.Close();
             return list;
         }
         public ArrayList getFieldsFor附加费项目类别()
@@ -602,6 +603,7 @@ namespace 主界面.DALayer
             {
                 list.Add(rd[0].ToString());
             }
+            rd.Close();
             return list;
         }
         public ArrayList getFieldsFor赔偿费项目类别()
@@ -614,6 +616,7 @@ namespace 主界面.DALayer
             {
                 list.Add(rd[0].ToString());
             }
+            rd.Close();
             return list;
         }
        
@@ -640,6 +643,7 @@ namespace 主界面.DALayer
 
                 list.Add(of);
             }
+            rd.Close();
             return list;
         }
         public POJORentMaterial[] getMaterialsDataForSpecialContract(int sno, string proj ,string  addr)

@@ -349,6 +349,7 @@ namespace 主界面.DALayer
 
                 vector.Add(pojo);
             }//while
+            dr.Close();
             return vector;
         }
 
@@ -382,6 +383,7 @@ namespace 主界面.DALayer
             {
                 vector.Add(r[0].ToString());
             } //while
+            r.Close();
             return vector;
         }//end get合同附加费赔偿费项目名称
 
@@ -419,6 +421,7 @@ namespace 主界面.DALayer
                 p.feeunit = r["费用单位"].ToString();
                 vector.Add(p);
             }//while
+            r.Close();
 
             return vector;
         }//end get合同附加费材料类别
@@ -468,6 +471,7 @@ namespace 主界面.DALayer
                     p.系数小数点位数 = Convert.ToInt32(r["系数小数位数"]);
                     vector.Add(p);
                 }
+                r.Close();
             }
             return vector;
         }//end get合同期间租还材料单
@@ -520,6 +524,7 @@ namespace 主界面.DALayer
                     p.租还价格 = Convert.ToDouble(r["租金单价"]);
                     vector.Add(p);
                 }
+                r.Close();
             }
 
             return vector;
@@ -641,6 +646,7 @@ namespace 主界面.DALayer
                 p.price = Convert.ToDouble(r["租金单位"]);
                 vector.Add(p);
             }
+            r.Close();
             cmd.Dispose();
             return (Period[])vector.ToArray(typeof(Period));
         }

@@ -73,6 +73,7 @@ namespace 主界面.DALayer
                     }
                 }
             }
+            dr.Close();
             return rstL;
         }
 
@@ -158,6 +159,7 @@ namespace 主界面.DALayer
             {
                 arr[0] = (dr[0] != System.DBNull.Value) ? System.Convert.ToDouble(dr[0]) : 0;
             }
+            dr.Close();
             sc.Dispose();
             sql = "select sum(租借数量)  from  合同租赁账单 where 合同编号=@sno and 材料类别 = @name and "
                 + "租还方式='归还' and  账单类型 < 20 and  ( 租赁日期 >= @start AND  租赁日期 <= @end )  ";
@@ -178,6 +180,7 @@ namespace 主界面.DALayer
             {
                 arr[1] = (dr2[0] != System.DBNull.Value) ? System.Convert.ToDouble(dr2[0]) : 0;
             }
+            dr2.Close();
             sc.Dispose();
             return arr;
         }
@@ -205,6 +208,8 @@ namespace 主界面.DALayer
                 当前材料_租金单价 = (dr["租金单价"] != System.DBNull.Value) ? System.Convert.ToDouble(dr["租金单价"]) : 0;
                 当前材料_单价单位 = (dr["租金单位"] != System.DBNull.Value) ? dr["租金单位"].ToString() : "";
             }
+            dr.Close();
+            sc.Dispose();
             return true;
         }
 
@@ -484,6 +489,7 @@ namespace 主界面.DALayer
             {
                 alist.Add(dr[0].ToString());
             }
+            dr.Close();
             return alist;
         }
     }
