@@ -136,7 +136,7 @@ namespace 主界面
 
             // This renders the currently loaded local report, with its parameters, to Excel bytes.
             byte[] bytes = reportViewer1.LocalReport.Render("Excel",
-                                                            null,
+                                                            deviceInfo,
                                                             out mimeType,
                                                             out encoding,
                                                             out filenameExtension,

@@ -183,7 +183,7 @@ namespace 主界面
             string mimeType;
             string encoding;
             string extension;
-            byte[] bytes = this.reportViewer1.LocalReport.Render("Excel", null, out mimeType, out encoding, out extension, out streamIds, out warnings);
+            byte[] bytes = this.reportViewer1.LocalReport.Render("Excel", deviceInfo, out mimeType, out encoding, out extension, out streamIds, out warnings);
             string path = Application.StartupPath + "\\Excel输出表";
             if (!Directory.Exists(path))
             {

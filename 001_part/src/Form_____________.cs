@@ -108,15 +108,13 @@ namespace 主界面
         public void 输出Excel表()
         {
             LocalReport report = this.reportViewer1.LocalReport;
-            // This string is not passed to Render, which receives null and uses default Excel
-            // settings.
             string deviceInfo = "<DeviceInfo><SimplePageHeaders>True</SimplePageHeaders></DeviceInfo>";
             Warning[] warnings;
             string[] streamIds;
             string mimeType;
             string encoding;
             string extension;
-            byte[] bytes = this.reportViewer1.LocalReport.Render("Excel", null, out mimeType, out encoding, out extension, out streamIds, out warnings);
+            byte[] bytes = this.reportViewer1.LocalReport.Render("Excel", deviceInfo, out mimeType, out encoding, out extension, out streamIds, out warnings);
             string path = Application.StartupPath + "\\Excel输出表";
             if (!Directory.Exists(path))
             {

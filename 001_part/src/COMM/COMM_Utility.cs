@@ -55,8 +55,7 @@ namespace 主界面.COMM
         }
 
         /// <summary>
-        /// Unlike PrintProcessData, this opens the dated file with CreateText, which truncates it,
-        /// so anything logged earlier that day is lost.
+        /// Like PrintProcessData, this appends to the dated file, so earlier entries of the day stay.
         /// </summary>
         public static void PrintProcessInfor(POJOContract 合同, ArrayList 计算表, string 过程信息)
         {
@@ -65,7 +64,7 @@ namespace 主界面.COMM
             sb.AppendLine("-------------------------------------------------------");
             sb.AppendLine("");
             string path = AppDomain.CurrentDomain.BaseDirectory + DateTime.Now.ToString("yyyy-MM-dd") + " 运行记录.TXT";
-            StreamWriter sw = File.CreateText(path);
+            StreamWriter sw = File.AppendText(path);
             sw.Write(sb.ToString());
             sw.Close();
         }
