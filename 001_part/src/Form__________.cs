@@ -422,6 +422,7 @@ namespace 主界面
                         tsBtnSave.Enabled = false;
 
                         this.Close();
+                        return;
                     }
                     else
                         return;

@@ -628,6 +628,7 @@ namespace 主界面.BLEntityClass
                     }
 
                     pos1 = vector.计算序号;
+                    计算价格 = vector.参与计算价格;
                 }
             }
             return count;
@@ -1512,7 +1513,7 @@ namespace 主界面.BLEntityClass
         /// </summary>
         public bool Calc已付费运算()
         {
-            if (!Add_已付运费)
+            if (!Add_预付押金 && !Add_已付租金 && !Add_已付运费)
             {
                 return true;
             }

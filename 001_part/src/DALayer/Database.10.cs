@@ -321,6 +321,7 @@ namespace 主界面.DALayer
             OleDbCommand com = new OleDbCommand(cmdtxt, conn);
             com.CommandType = CommandType.Text;
             int count = com.ExecuteNonQuery();
+            com.Dispose();
             return count > 0;      
         }
         /// <summary>

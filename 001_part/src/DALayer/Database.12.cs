@@ -123,7 +123,7 @@ namespace 主界面.DALayer
                     pj.ex_type="赔偿费";
                     pj.ex_name = dr["附加费项目"] != DBNull.Value ?  dr["附加费项目"].ToString() : "";
                     pj.ex_cash = 0;
-                   if(dr["附加费项目"] != DBNull.Value ){
+                   if(dr["附加费金额"] != DBNull.Value ){
                        dg=0;
                        if(double.TryParse( dr["附加费金额"].ToString(),out dg)){
                            pj.ex_cash = dg;
@@ -724,7 +724,9 @@ namespace 主界面.DALayer
                 retTran = false;
                 string msg = ex.Message;
                 trans.Rollback();
+                cmdTran.Dispose();
             }
+            trans.Dispose();
 
             return retTran;
         }

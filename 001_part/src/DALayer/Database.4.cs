@@ -232,7 +232,16 @@ namespace 主界面.DALayer
                 OleDbParameter para_xh = new OleDbParameter("@xh", OleDbType.Integer);
                 para_xh.Value = oldBill.id;
                 cmd1.Parameters.AddRange(new OleDbParameter[] { para_xh });
-                cmd1.ExecuteNonQuery();
+                try
+                {
+                    cmd1.ExecuteNonQuery();
+                }
+                catch (Exception xx)
+                {
+                    transaction.Rollback();
+                    transaction.Dispose();
+                    return xx.Message;
+                }
             }
            
 

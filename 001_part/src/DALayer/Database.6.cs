@@ -66,8 +66,10 @@ namespace 主界面.DALayer
             }
             catch (Exception)
             {
+                cmd.Dispose();
                 return false;
             }
+            cmd.Dispose();
  
             return true;
         }

@@ -12,7 +12,7 @@ namespace 主界面.DALayer
         {
             string condition, sql1, sql2, sql3;
 
-            condition = " AND 租赁日期 >=#" + start + "# AND 租赁日期 <= #"+ end + "# ";
+            condition = " AND 租赁日期 >=#" + start.ToString("yyyy-MM-dd") + "# AND 租赁日期 <= #"+ end.ToString("yyyy-MM-dd") + "# ";
             sql1 = " select sum(租借数量), sum(租借件数), 合同.合同编号, 合同.客户名称, 合同.项目地址, 合同.租赁类型, 'BBB' as Bill, 材料类别, 'XXX' as SPEC, 租还方式, #2000-1-1# as XDate from 合同租赁账单, 合同" +
              " where 账单类型 <= 10 and " +
              " 合同租赁账单.合同编号 = 合同.合同编号 " + condition + 

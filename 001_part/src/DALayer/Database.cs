@@ -520,9 +520,7 @@ namespace 主界面.DALayer
 
             int retnum = cmd.ExecuteNonQuery();       //执行Update语句 更新数据
             cmd.Dispose();
-            // This always reports success. The number of rows changed is not checked, so an
-            // unknown key also returns true.
-            return true;
+            return retnum > 0;
         }
 
         /// <summary>
@@ -556,8 +554,7 @@ namespace 主界面.DALayer
 
             int retnum = cmd.ExecuteNonQuery();       //执行Update语句 更新数据
             cmd.Dispose();
-            // This always reports success, even when no row matched the key.
-            return true;
+            return retnum > 0;
         }
 
         /// <summary>
