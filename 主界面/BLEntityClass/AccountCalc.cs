@@ -164,10 +164,10 @@ namespace 主界面.BLEntityClass
             按时间段计算 = false;
             CalcMethod = 累计法1倒扣法2;
             char[] s = 四项辅助数据.ToCharArray();
-            Add_预付押金 = s[0] == '1' ? true : false;
-            Add_已付租金 = s[1] == '1' ? true : false;
-            Add_已付运费 = s[2] == '1' ? true : false;
-            Report_Gutter = s[3] == '1' ? true : false;
+            Add_预付押金 = s[0] == '1';
+            Add_已付租金 = s[1] == '1';
+            Add_已付运费 = s[2] == '1';
+            Report_Gutter = s[3] == '1';
             租还计次 = 0;
             附赔计次 = 0;
         }
@@ -246,9 +246,6 @@ namespace 主界面.BLEntityClass
             当前材料_在用数量 = 0;
             当前材料_租金计算值 = 0;
 
-            if (材料价格表 != null)
-                材料价格表 = null;
-
             材料价格表 = myDB.get物品价格区间(合同.sno, 当前材料_材料类别, 当前材料_规格型号);
             按月计租 = myDB.get租金计算的时间单位(当前材料_材料类别);
 
@@ -295,7 +292,7 @@ namespace 主界面.BLEntityClass
         /// <param name="seq"></param>
         /// <returns></returns>
         public bool CalcFor合同对比(int seq){        
-            int n = 取合同中相关的材料表();
+            取合同中相关的材料表();
             取合同的报停日期();
             for (int pos = 0; pos < materials.Count; pos++){                
                 材料租金计算(pos);
@@ -373,15 +370,13 @@ namespace 主界面.BLEntityClass
                 当前材料_租金计算值 = 0;
                 当前材料_前期结余 = 0;
 
-                if (材料价格表 != null) 材料价格表 = null;
 
-
-                材料价格表 = myDB.get物品价格区间(合同.sno, materials[i].ToString(),"");
-                按月计租 = myDB.get租金计算的时间单位(materials[i].ToString());
+                材料价格表 = myDB.get物品价格区间(合同.sno, materialName,"");
+                按月计租 = myDB.get租金计算的时间单位(materialName);
 
                 Error = "";
                 //进入计算业务计算当前材料的租金，materialName是外部循环租还链条的名称
-                当前材料_租金计算值 = MaterialCalc(materials[i].ToString());
+                当前材料_租金计算值 = MaterialCalc(materialName);
                 if (Error != "")
                 {
                     return false;
@@ -418,8 +413,6 @@ namespace 主界面.BLEntityClass
                         break;
                     case "报表_材料租赁简明结算单I":
                         填写报表_明细数据_明细表I(materialName);
-                        break;
-                    case "xxxx":
                         break;
                 }
             }
@@ -482,8 +475,7 @@ namespace 主界面.BLEntityClass
             }
 
 
-            System.DateTime temp = new System.DateTime(2000, 1, 1);
-            if ((StartSetMode != 1 && !按时间段计算) || (计算区间的起点 <= temp))
+            if ((StartSetMode != 1 && !按时间段计算) || (计算区间的起点 <= new DateTime(2000, 1, 1)))
             {
                 计算区间的起点 = ExpirationDate;
                 if (计算单.Count > 0)
@@ -557,7 +549,7 @@ namespace 主界面.BLEntityClass
             if (计算单.Count <= 1) return;
 
             System.DateTime 最小日期 = new DateTime(2500, 1, 1);
-            int 排序时的标志 = -1;
+            int 最小日期序号 = -1;
             ArrayList temp = new ArrayList();
             LeaseMaterialVector vector = null;
             LeaseMaterialVector vector1 = null;
@@ -568,17 +560,17 @@ namespace 主界面.BLEntityClass
                 {
                     vector = 计算单[i] as LeaseMaterialVector;
 
-                    System.DateTime TimeTemp = Convert.ToDateTime(vector.租还日期_调整.ToString("yyyy-MM-dd"));
-                    if (TimeTemp < 最小日期)
+                    System.DateTime 调整日期 = Convert.ToDateTime(vector.租还日期_调整.ToString("yyyy-MM-dd"));
+                    if (调整日期 < 最小日期)
                     {
-                        排序时的标志 = i;
-                        最小日期 = TimeTemp;
+                        最小日期序号 = i;
+                        最小日期 = 调整日期;
                         vector1 = vector;
                     }
                 }
 
                 temp.Add(vector1);
-                计算单.RemoveAt(排序时的标志);
+                计算单.RemoveAt(最小日期序号);
             }
 
             计算单 = temp;
@@ -590,44 +582,44 @@ namespace 主界面.BLEntityClass
         private int 按租还记录合并_取消计算单的报停行()
         {
             LeaseMaterialVector vector = null;
-            int pos1 = -1, tag = 0;
+            int 上一行计算序号 = -1;
             int count = 0;
-            System.DateTime xxxxx, yyyy;
-            bool ss = true;
-            int dd = 0;
+            System.DateTime 报停终点, 报停起点;
+            bool 有合并 = true;
+            int 报停天数 = 0;
             double 计算价格 = 0;
-            while (ss)
+            while (有合并)
             {
                 if (计算单.Count <= 1) return count;
 
-                ss = false;
+                有合并 = false;
 
                 vector = 计算单[0] as LeaseMaterialVector;
-                pos1 = vector.计算序号;
+                上一行计算序号 = vector.计算序号;
                 计算价格 = vector.参与计算价格;
 
                 for (int i = 1; i < 计算单.Count; i++)
                 {
                     vector = 计算单[i] as LeaseMaterialVector;
 
-                    if (vector.计算序号 == pos1 && 计算价格 == vector.参与计算价格)
+                    if (vector.计算序号 == 上一行计算序号 && 计算价格 == vector.参与计算价格)
                     {
                         LeaseMaterialVector vector1 = 计算单[i - 1] as LeaseMaterialVector;
-                        yyyy = vector1.结算日期_调整.AddDays(1);
-                        xxxxx = vector.租还日期_调整.AddDays(-1);
-                        dd = 主界面.COMM.DateDiff.Diff(yyyy, xxxxx, "天");
-                        vector1.报停天数 = dd;
+                        报停起点 = vector1.结算日期_调整.AddDays(1);
+                        报停终点 = vector.租还日期_调整.AddDays(-1);
+                        报停天数 = 主界面.COMM.DateDiff.Diff(报停起点, 报停终点, "天");
+                        vector1.报停天数 = 报停天数;
                         vector1.结算日期_调整 = vector.结算日期_调整;                        
                         vector1.总天数 += vector.总天数;
                         vector1.总月数 += vector.总月数;
                         vector1.租金计算值 += vector.租金计算值;
                         计算单.RemoveAt(i);
                         count++;
-                        ss = true;
+                        有合并 = true;
                         break;
                     }
 
-                    pos1 = vector.计算序号;
+                    上一行计算序号 = vector.计算序号;
                     计算价格 = vector.参与计算价格;
                 }
             }
@@ -647,16 +639,16 @@ namespace 主界面.BLEntityClass
         private double 统计结余量(DateTime 时间切点)
         {
             LeaseMaterialVector vector = null;
-            double num1 = 0.0;
+            double 结余量 = 0.0;
             for (int i = 0; i < 计算单.Count; i++)
             {
                 vector = (LeaseMaterialVector)计算单[i];
                 if (vector.租还日期 < 时间切点)
-                    num1 = vector.累计数量;
+                    结余量 = vector.累计数量;
                 else
                     break;
             }
-            return num1;
+            return 结余量;
         }
 
         /// <summary>
@@ -711,8 +703,6 @@ namespace 主界面.BLEntityClass
         private int 计算前数据合并()
         {
             int i = 0;
-            DateTime 日期值;
-            string content = "";
             LeaseMaterialVector vectorI, vectorII;
             int 合并的数量 = 0;
             bool find = false;
@@ -728,8 +718,6 @@ namespace 主界面.BLEntityClass
                 vectorI = (LeaseMaterialVector)计算单[i];
                 find = false;
                 if (vectorI.计算序号 < 0) continue;
-                日期值 = vectorI.租还日期_调整;
-                content = vectorI.租还方式;
                 exchange = false;
                 for (int ii = i + 1; ii < 计算单.Count && (!find); ii++)
                 {
@@ -867,17 +855,14 @@ namespace 主界面.BLEntityClass
                 if (按月计租)
                 {
                     vector.租还日期_调整 = vector.租还日期;
-                    System.DateTime year_month;
                     if (vector.租还方式 == "租出")
                     {                        
-                        year_month = new System.DateTime(vector.租还日期.Year, vector.租还日期.Month, 1);
-                        vector.租还日期_调整 = year_month;
+                        vector.租还日期_调整 = new System.DateTime(vector.租还日期.Year, vector.租还日期.Month, 1);
 
                     }
                     else
                     {
-                        year_month = new System.DateTime(vector.租还日期.Year, vector.租还日期.Month, 1).AddMonths(1);
-                        vector.租还日期_调整 = year_month;
+                        vector.租还日期_调整 = new System.DateTime(vector.租还日期.Year, vector.租还日期.Month, 1).AddMonths(1);
 
                     }
                 }
@@ -887,11 +872,10 @@ namespace 主界面.BLEntityClass
                 else
                 {
                     //CalcMethod=1累计法=1, CalcMethod=2倒扣法=2 ，其他值默认按倒扣法
-                    string temp = vector.租还方式;
-                    int nn = HeadTailAdjust.getAdjustValue(mode, CalcMethod - 1, 合同.type, vector.租还方式);
-                    if (nn != 0)
+                    int 调整天数 = HeadTailAdjust.getAdjustValue(mode, CalcMethod - 1, 合同.type, vector.租还方式);
+                    if (调整天数 != 0)
                     {
-                        vector.租还日期_调整 = vector.租还日期.AddDays(nn);
+                        vector.租还日期_调整 = vector.租还日期.AddDays(调整天数);
                     }
                     else
                     {
@@ -910,22 +894,22 @@ namespace 主界面.BLEntityClass
         private void 统计在用量()
         {
             LeaseMaterialVector vector = null;
-            double cc = 0.0;
+            double 在用量 = 0.0;
             for (int i = 0; i < 计算单.Count; i++)
             {
                 vector = (LeaseMaterialVector)计算单[i];
                 if (vector.租还方式 == "租出")
                 {
-                    cc += vector.租还数量;
+                    在用量 += vector.租还数量;
                 }
                 else
                 {
-                    cc -= vector.租还数量;
+                    在用量 -= vector.租还数量;
                 }
-                vector.累计数量 = cc;
-                if (cc < 0)
+                vector.累计数量 = 在用量;
+                if (在用量 < 0)
                 {
-                    vector.多还数量 = cc;
+                    vector.多还数量 = 在用量;
                 }
                 else
                 {
@@ -933,7 +917,7 @@ namespace 主界面.BLEntityClass
                 }
             }
 
-            当前材料_在用数量 = cc;
+            当前材料_在用数量 = 在用量;
         }
 
         /// <summary>
@@ -957,8 +941,7 @@ namespace 主界面.BLEntityClass
                             vector.参与计算量 = 0;
                         }
                     }
-                    int temp_number = i + 1;
-                    if (temp_number < 计算单.Count)
+                    if (i + 1 < 计算单.Count)
                     {
                         vector.结算日期_调整 = (计算单[i + 1] as LeaseMaterialVector).租还日期_调整;
                         vector.结算日期_调整 = vector.结算日期_调整.AddDays(-1);
@@ -979,7 +962,7 @@ namespace 主界面.BLEntityClass
 
             if (合同.moreback == "多还不倒扣租金")
             {
-                if (!(CalcMethod == 1))
+                if (CalcMethod != 1)
                 {
                     倒扣法_多还不倒扣租金_多还数据的特殊处理();
                 }
@@ -994,10 +977,9 @@ namespace 主界面.BLEntityClass
         {
             //归还大于已发生的租金，有一段多还记录，则扣除对应的日期重新调整
             //这种情况下，倒扣法初步做的调整还有问题
-            int m, n;
+            int n;
             System.DateTime dt1, dt2;
-            double 多还天数 = 0;
-            int interval = 0;
+            double 多还数量 = 0;
             LeaseMaterialVector vector;
             bool flag = true;
             while (flag)
@@ -1008,9 +990,7 @@ namespace 主界面.BLEntityClass
                     vector = 计算单[k] as LeaseMaterialVector;
                     if (vector.多还数量 > -0.0001) continue;
                     //发现多还区间，对初步计费区间做具体的去掉多还租金的调整
-                    m = k;
                     n = k;
-                    interval++;
                     flag = true;
                     for (int j = k + 1; j < 计算单.Count; j++)
                     {
@@ -1025,17 +1005,17 @@ namespace 主界面.BLEntityClass
                             break;
                         }
                     }
-                    dt1 = (计算单[m] as LeaseMaterialVector).租还日期_调整;
-                    多还天数 = 0;
+                    dt1 = (计算单[k] as LeaseMaterialVector).租还日期_调整;
+                    多还数量 = 0;
                     if (n + 1 < 计算单.Count)
                     {
                         dt2 = (计算单[n + 1] as LeaseMaterialVector).租还日期_调整.AddDays(-1);
-                        多还天数 = (计算单[n + 1] as LeaseMaterialVector).多还数量;
+                        多还数量 = (计算单[n + 1] as LeaseMaterialVector).多还数量;
                     }
                     else
                     {
                         dt2 = (计算单[n] as LeaseMaterialVector).结算日期_调整;
-                        多还天数 = 0;
+                        多还数量 = 0;
                     }
                     ArrayList ar = new ArrayList();
                     LeaseMaterialVector xx;
@@ -1059,7 +1039,7 @@ namespace 主界面.BLEntityClass
                             yy = xx.clone();
                             xx.结算日期_调整 = dt1.AddDays(-1);
                             yy.租还日期_调整 = dt2.AddDays(1);
-                            yy.多还数量 = 多还天数;
+                            yy.多还数量 = 多还数量;
                             ar.Add(xx);
                             ar.Add(yy);
                         }
@@ -1070,7 +1050,7 @@ namespace 主界面.BLEntityClass
                         else if (xx.租还日期_调整 >= dt1 && xx.租还日期_调整 <= dt2 && xx.结算日期_调整 > dt2)//多日-多日
                         {
                             xx.租还日期_调整 = dt2.AddDays(1);
-                            xx.多还数量 = 多还天数;
+                            xx.多还数量 = 多还数量;
                             ar.Add(xx);
                         }
                         else if (xx.租还日期_调整 > dt2)//多日-多日
@@ -1217,54 +1197,50 @@ namespace 主界面.BLEntityClass
         {
             if (!合同.setstopdateflag) return;
             if (报停日期表 == null) return;
-            System.DateTime date1, date2;
-            date1 = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd"));
-            date2 = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd"));
             LeaseMaterialVector vectorT;
             LeaseMaterialVector vector_new;
-            int isTwice = 0;
-            int thisCaseFlag = 0;
-            bool ss = true;
-            int 并合终止行 = 0;
+            int 报停区间序号 = 0;
+            int 相交情形 = 0;
+            bool 有改动 = true;
+            int 本段报停天数 = 0;
             int rowcount = 0;
-            for (; ss && rowcount < 4000; )
+            for (; 有改动 && rowcount < 4000; )
             {
-                ss = false;
+                有改动 = false;
                 for (int i = 0; i < 计算单.Count && rowcount < 4000; i++)
                 {
                     rowcount++;
                     vectorT = 计算单[i] as LeaseMaterialVector;
-                    string ddd = vectorT.ToString();
-                    thisCaseFlag = 包含报停日期检测(vectorT, ref isTwice);
-                    switch (thisCaseFlag)
+                    相交情形 = 包含报停日期检测(vectorT, ref 报停区间序号);
+                    switch (相交情形)
                     {
                         case 1:
-                            ss = true;
-                            并合终止行 = 主界面.COMM.DateDiff.Diff(vectorT.租还日期_调整, 报停日期表[isTwice].end, "天");
-                            当前材料_报停天数 += 并合终止行;
-                            vectorT.租还日期_调整 = 报停日期表[isTwice].end.AddDays(1);
-                            vectorT.报停天数 += 并合终止行;
+                            有改动 = true;
+                            本段报停天数 = 主界面.COMM.DateDiff.Diff(vectorT.租还日期_调整, 报停日期表[报停区间序号].end, "天");
+                            当前材料_报停天数 += 本段报停天数;
+                            vectorT.租还日期_调整 = 报停日期表[报停区间序号].end.AddDays(1);
+                            vectorT.报停天数 += 本段报停天数;
                             break;
                         case 2:
                             //要对链表插入一行
-                            ss = true;
-                            并合终止行 = 主界面.COMM.DateDiff.Diff(报停日期表[isTwice].start, 报停日期表[isTwice].end, "天");
-                            当前材料_报停天数 += 并合终止行;
+                            有改动 = true;
+                            本段报停天数 = 主界面.COMM.DateDiff.Diff(报停日期表[报停区间序号].start, 报停日期表[报停区间序号].end, "天");
+                            当前材料_报停天数 += 本段报停天数;
                             vector_new = vectorT.clone();
-                            vectorT.结算日期_调整 = 报停日期表[isTwice].start.AddDays(-1);
-                            vectorT.报停天数 += 并合终止行;
-                            vector_new.租还日期_调整 = 报停日期表[isTwice].end.AddDays(1);
+                            vectorT.结算日期_调整 = 报停日期表[报停区间序号].start.AddDays(-1);
+                            vectorT.报停天数 += 本段报停天数;
+                            vector_new.租还日期_调整 = 报停日期表[报停区间序号].end.AddDays(1);
                             计算单.Insert(i + 1, vector_new);
                             break;
                         case 3:
-                            并合终止行 = 主界面.COMM.DateDiff.Diff(报停日期表[isTwice].start, vectorT.结算日期_调整, "天");
-                            当前材料_报停天数 += 并合终止行;
-                            vectorT.结算日期_调整 = 报停日期表[isTwice].start.AddDays(-1);
-                            vectorT.报停天数 += 并合终止行;
+                            本段报停天数 = 主界面.COMM.DateDiff.Diff(报停日期表[报停区间序号].start, vectorT.结算日期_调整, "天");
+                            当前材料_报停天数 += 本段报停天数;
+                            vectorT.结算日期_调整 = 报停日期表[报停区间序号].start.AddDays(-1);
+                            vectorT.报停天数 += 本段报停天数;
                             break;
                         case 4:
-                            并合终止行 = 主界面.COMM.DateDiff.Diff(vectorT.租还日期_调整, vectorT.结算日期_调整, "天");
-                            当前材料_报停天数 += 并合终止行;
+                            本段报停天数 = 主界面.COMM.DateDiff.Diff(vectorT.租还日期_调整, vectorT.结算日期_调整, "天");
+                            当前材料_报停天数 += 本段报停天数;
                             int pos = i - 1;
                             if (pos < 0)
                             {
@@ -1274,28 +1250,28 @@ namespace 主界面.BLEntityClass
                             if (pos >= 0 && pos < 计算单.Count)
                             {
                                 LeaseMaterialVector xx = 计算单[pos] as LeaseMaterialVector;
-                                xx.报停天数 += 并合终止行;
+                                xx.报停天数 += 本段报停天数;
                             }
                             else
                             {
                                 //没有其他行可以挂靠该行
                             }
                             计算单.RemoveAt(i);
-                            ss = true;
+                            有改动 = true;
                             break;
                         case 5:
-                            ss = false;
+                            有改动 = false;
                             break;
 
                         case 0:
-                            ss = false;
+                            有改动 = false;
                             break;
 
                         default:
-                            ss = false;
+                            有改动 = false;
                             break;
                     }
-                    if (ss) break;
+                    if (有改动) break;
                 }
             }
         }
@@ -1481,15 +1457,14 @@ namespace 主界面.BLEntityClass
                 startDate = 参与计算的最小起点时间();
             }
 
-            bool rr = false;
-            int flagZZ = -9999;
+            bool ok = false;
+            int 上一行计算序号 = -9999;
             for (int i = 0; i<计算单.Count;i++){
                 LeaseMaterialVector xx = 计算单[i] as LeaseMaterialVector;
-                string yy = xx.计算序号.ToString() + ", " + xx.ToString();
 
 
                 //以计算单行数据为单位，累加填表
-                rr = myDB.报表_明细数据单_单笔计算数据(
+                ok = myDB.报表_明细数据单_单笔计算数据(
                 "报表_材料租赁简明结算单I",
                 合同,
                 startDate,
@@ -1497,15 +1472,15 @@ namespace 主界面.BLEntityClass
                 materialName,
                 xx,
                 CalcMethod,
-                flagZZ
+                上一行计算序号
                 );
-                if (!rr){
+                if (!ok){
                     return false;
                 }
 
-                flagZZ = xx.计算序号;
+                上一行计算序号 = xx.计算序号;
             }
-            return rr;
+            return ok;
         }
 
         /// <summary>
@@ -1549,7 +1524,7 @@ namespace 主界面.BLEntityClass
         public bool Calc费用总汇总()
         {
 
-            double[] 算出的数据 = new double[8];
+            double[] 算出的数据;
             bool result = myDB.报表_汇总统计数据_费用总汇总(
                 "报表_材料租赁简明计算单IV",
                                合同,

@@ -123,11 +123,11 @@ namespace 主界面.COMM
             string strKeyName = "数据备份路径";
             // ToString has already run here, so a null setting throws before the null check below,
             // and the fallback path is used only when the result is non-null.
-            object oPath = 主界面.Properties.Settings.Default[strKeyName].ToString();
+            string oPath = 主界面.Properties.Settings.Default[strKeyName].ToString();
             string sPath = @"D:\租赁数据备份";
             if (oPath != null)
             {
-                sPath = oPath.ToString();
+                sPath = oPath;
             }
             if (!Directory.Exists(sPath))
             {
@@ -197,8 +197,7 @@ namespace 主界面.COMM
         /// </summary>
         public static string CreateBackFileName()
         {
-            string sFileName = "数据备份_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".mdb";
-            return sFileName;
+            return "数据备份_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".mdb";
         }
 
         /// <summary>
