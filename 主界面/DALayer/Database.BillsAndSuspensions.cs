@@ -35,9 +35,9 @@ namespace 主界面.DALayer
             // OLE DB binds parameters by their position, not by name, so they must be added in the
             // order the placeholders appear in the SQL text.
             OleDbParameter op2 = new OleDbParameter("@name", OleDbType.Char);
-            op2.Value = name as String;
+            op2.Value = name;
             OleDbParameter op4 = new OleDbParameter("@project", OleDbType.Char);
-            op4.Value = project as String;
+            op4.Value = project;
             comm0.Parameters.Add(op2);
             comm0.Parameters.Add(op4);
             OleDbDataReader rdr0 = comm0.ExecuteReader();
@@ -60,11 +60,11 @@ namespace 主界面.DALayer
             OleDbParameter op1 = new OleDbParameter("@sno", OleDbType.Integer);
             op1.Value = sno;
             OleDbParameter op5 = new OleDbParameter("@xtype", OleDbType.Char);
-            op5.Value = xtype as String;
+            op5.Value = xtype;
             OleDbParameter op6 = new OleDbParameter("@name", OleDbType.Char);
-            op6.Value = name as String;
+            op6.Value = name;
             OleDbParameter op8 = new OleDbParameter("@project", OleDbType.Char);
-            op8.Value = project as String;
+            op8.Value = project;
             comm.Parameters.Add(op1);
             comm.Parameters.Add(op5);
             comm.Parameters.Add(op6);
@@ -108,79 +108,78 @@ namespace 主界面.DALayer
             OleDbDataReader rdr = comm.ExecuteReader();
             while (rdr.Read())
             {
-                POJORentBill xb = new POJORentBill();
-                xb.id=Convert.ToInt32(rdr["序号"]);
-                xb.sno = sno;
-                xb.billno = rdr["账单编号"].ToString();
-                xb.rentdate = Convert.ToDateTime(rdr["租赁日期"]);
-                xb.name = rdr["材料类别"].ToString();
-                xb.materialtype = rdr["材料规格"].ToString();
-                xb.pieces = Convert.ToDouble(rdr["租借件数"]);
-                xb.pieceunit = rdr["件数单位"].ToString();
+                POJORentBill bill = new POJORentBill();
+                bill.id=Convert.ToInt32(rdr["序号"]);
+                bill.sno = sno;
+                bill.billno = rdr["账单编号"].ToString();
+                bill.rentdate = Convert.ToDateTime(rdr["租赁日期"]);
+                bill.name = rdr["材料类别"].ToString();
+                bill.materialtype = rdr["材料规格"].ToString();
+                bill.pieces = Convert.ToDouble(rdr["租借件数"]);
+                bill.pieceunit = rdr["件数单位"].ToString();
                 // A null decimal-places value is read as 0.
-                xb.pricefractbits = (rdr["租金单价小数位数"] != DBNull.Value ? Convert.ToInt32(rdr["租金单价小数位数"]):0);
-                string str = rdr["租借数量"].ToString();
-                xb.numbers = Convert.ToDouble(rdr["租借数量"]);
-                xb.numberunit = rdr["数量单位"].ToString();
-                xb.price = Convert.ToDouble(rdr["租金单价"]);
-                xb.priceunit = rdr["租金单位"].ToString();
-                xb.payedsecurity = Convert.ToDouble(rdr["预付押金"]);
+                bill.pricefractbits = (rdr["租金单价小数位数"] != DBNull.Value ? Convert.ToInt32(rdr["租金单价小数位数"]):0);
+                bill.numbers = Convert.ToDouble(rdr["租借数量"]);
+                bill.numberunit = rdr["数量单位"].ToString();
+                bill.price = Convert.ToDouble(rdr["租金单价"]);
+                bill.priceunit = rdr["租金单位"].ToString();
+                bill.payedsecurity = Convert.ToDouble(rdr["预付押金"]);
                 // Paid rent and surcharge amount may be null in the table and are read as 0. The
                 // other numeric columns are converted directly and must not be null.
                 if (rdr["已付租金"] != DBNull.Value)
                 {
-                    xb.payedrent = Convert.ToDouble(rdr["已付租金"]);
+                    bill.payedrent = Convert.ToDouble(rdr["已付租金"]);
                 }
                 else
                 {
-                    xb.payedrent = 0;
+                    bill.payedrent = 0;
                 }
-                xb.payedtransport = Convert.ToDouble(rdr["已付运费"]);
-                xb.attachedproject = rdr["附加费项目"].ToString();
+                bill.payedtransport = Convert.ToDouble(rdr["已付运费"]);
+                bill.attachedproject = rdr["附加费项目"].ToString();
                 if (rdr["附加费金额"] == DBNull.Value)
                 {
-                    xb.cash = 0;
+                    bill.cash = 0;
                 }
                 else
                 {
-                    xb.cash = Convert.ToDouble(rdr["附加费金额"]);
+                    bill.cash = Convert.ToDouble(rdr["附加费金额"]);
                 }
-                xb.note = rdr["备注"].ToString();
+                bill.note = rdr["备注"].ToString();
                 if (rdr["账单类型"] != DBNull.Value)
                 {
-                    xb.fid = Convert.ToInt32(rdr["账单类型"]);
+                    bill.fid = Convert.ToInt32(rdr["账单类型"]);
                 }
                 else
                 {
                     // Bills with no stored type get type 10.
-                    xb.fid = 10;
+                    bill.fid = 10;
                 }
                 //加入规格信息和系数信息 
-                if (xb.name != "" && xb.materialtype != "")
+                if (bill.name != "" && bill.materialtype != "")
                 {
-                    POJOSpec info = 查询规格表(xb.name, xb.materialtype);
+                    POJOSpec info = 查询规格表(bill.name, bill.materialtype);
                     if (info != null)
                     {
-                        xb.coefffractbits = info.小数点位数;
-                        xb.coeff = info.系数;
-                        xb.materialalias = info.助记符;
+                        bill.coefffractbits = info.小数点位数;
+                        bill.coeff = info.系数;
+                        bill.materialalias = info.助记符;
                     }
                     else
                     {
                         // A name and spec that are not in the spec table fall back to 2 decimal
                         // places and a coefficient of 0.
-                        xb.coefffractbits = 2;
-                        xb.coeff = 0.0;
-                        xb.materialalias="";
+                        bill.coefffractbits = 2;
+                        bill.coeff = 0.0;
+                        bill.materialalias="";
                     }
                 }
                 else
                 {
-                    xb.coefffractbits = 0;
-                    xb.coeff = 0.0;
-                    xb.materialalias="";
+                    bill.coefffractbits = 0;
+                    bill.coeff = 0.0;
+                    bill.materialalias="";
                 }
-                    ar.Add(xb);
+                    ar.Add(bill);
             }
             rdr.Close();
             return ar;
@@ -199,8 +198,6 @@ namespace 主界面.DALayer
         {
             // Deletes a contract in one transaction. Any failure rolls back every delete, leaves
             // Error holding the message and returns false.
-            int icc = 0;
-            int iall = 0; //总个数
             OleDbTransaction Tx = conn.BeginTransaction();
             try
             {
@@ -212,7 +209,7 @@ namespace 主界面.DALayer
                 // sno is an int, so the concatenated text can only ever hold digits.
                 comm.CommandText = "delete from 日租金计算表 where 合同编号=" + sno;
                 comm.CommandType = System.Data.CommandType.Text;
-                int icount = comm.ExecuteNonQuery();
+                comm.ExecuteNonQuery();
                 comm.Dispose();
                 #endregion
                 #region 按位删除材料单价约定表(290115 )
@@ -221,7 +218,7 @@ namespace 主界面.DALayer
                 comm1.Transaction = Tx;
                 comm1.CommandText = "delete from 合同租赁材料单价约定表 where 合同编号=" + sno;
                 comm1.CommandType = System.Data.CommandType.Text;
-                int icount1 = comm1.ExecuteNonQuery();
+                comm1.ExecuteNonQuery();
                 comm1.Dispose();
                 #endregion
                 #region 按位删除合同附加费赔偿费约定表(290114 )
@@ -230,7 +227,7 @@ namespace 主界面.DALayer
                 comm2.Transaction = Tx;
                 comm2.CommandText = "delete from 合同附加费赔偿费约定表 where 合同编号=" + sno;
                 comm2.CommandType = System.Data.CommandType.Text;
-                int icount2 = comm2.ExecuteNonQuery();
+                comm2.ExecuteNonQuery();
                 comm2.Dispose();
                 #endregion
                 #region 按位删除合同报停日期(290113 )
@@ -239,7 +236,7 @@ namespace 主界面.DALayer
                 comm3.Transaction = Tx;
                 comm3.CommandText = "delete from 合同报停日期 where 合同编号=" + sno;
                 comm3.CommandType = System.Data.CommandType.Text;
-                int icount3 = comm3.ExecuteNonQuery();
+                comm3.ExecuteNonQuery();
                 comm3.Dispose();
                 #endregion
                 #region 按位删除合同租赁账单(290112)
@@ -248,7 +245,7 @@ namespace 主界面.DALayer
                 comm4.Transaction = Tx;
                 comm4.CommandText = "delete from 合同租赁账单 where 合同编号=" + sno;
                 comm4.CommandType = System.Data.CommandType.Text;
-                int icount4 = comm4.ExecuteNonQuery();
+                comm4.ExecuteNonQuery();
                 comm4.Dispose();
                 #endregion
                 #region 合同主表删除
@@ -260,7 +257,7 @@ namespace 主界面.DALayer
                 OleDbParameter op0 = new OleDbParameter("@cno", OleDbType.Integer);
                 op0.Value = sno;
                 cmd10.Parameters.Add(op0);
-                iall = cmd10.ExecuteNonQuery();
+                cmd10.ExecuteNonQuery();
                 cmd10.Dispose();
                 #endregion
                 // Returns true even when no rows matched. A missing contract still counts as a
@@ -304,17 +301,17 @@ namespace 主界面.DALayer
             OleDbDataReader rdr = comm.ExecuteReader();
             while (rdr.Read())
             {
-                POJOContractFees xb = new POJOContractFees();
-                xb.sno = sno;
-                xb.feetype = rdr["费用类型"].ToString();
-                xb.name = rdr["材料类别"].ToString();
-                xb.project = rdr["项目名称"].ToString();
-                xb.priceunit = rdr["费用单价"].ToString();
-                xb.feeunit = rdr["费用单位"].ToString();
+                POJOContractFees fee = new POJOContractFees();
+                fee.sno = sno;
+                fee.feetype = rdr["费用类型"].ToString();
+                fee.name = rdr["材料类别"].ToString();
+                fee.project = rdr["项目名称"].ToString();
+                fee.priceunit = rdr["费用单价"].ToString();
+                fee.feeunit = rdr["费用单位"].ToString();
                 // Rows read from the database are marked as neither new nor changed.
-                xb.isNewFlag = false;
-                xb.isChanged = false;
-                ar.Add(xb);
+                fee.isNewFlag = false;
+                fee.isChanged = false;
+                ar.Add(fee);
             }
             rdr.Close();
             if (ar.Count > 0) return ar;
@@ -341,14 +338,14 @@ namespace 主界面.DALayer
             OleDbDataReader rdr = comm.ExecuteReader();
             while (rdr.Read())
             {
-                POJOContractDatesRanges xb = new POJOContractDatesRanges();
-                xb.sno = sno;
+                POJOContractDatesRanges range = new POJOContractDatesRanges();
+                range.sno = sno;
                 // Both dates must be non-null and parse as dates, or the conversion throws.
-                xb.start =Convert.ToDateTime(rdr["起始日期"].ToString());
-                xb.end = Convert.ToDateTime(rdr["结束日期"].ToString());
-                xb.isNewFlag = false;
-                xb.isChanged = false;
-                ar.Add(xb);
+                range.start =Convert.ToDateTime(rdr["起始日期"].ToString());
+                range.end = Convert.ToDateTime(rdr["结束日期"].ToString());
+                range.isNewFlag = false;
+                range.isChanged = false;
+                ar.Add(range);
             }
             rdr.Close();
             if (ar.Count > 0) return ar;
@@ -379,7 +376,7 @@ namespace 主界面.DALayer
                 OleDbParameter op1_0 = new OleDbParameter("@sno", System.Data.OleDb.OleDbType.Integer);
                 op1_0.Value = sno;
                 comm1.Parameters.Add(op1_0);
-                int icount = comm1.ExecuteNonQuery();
+                comm1.ExecuteNonQuery();
             #endregion
                 if (arr != null && arr.Count > 0)
                 {
@@ -405,29 +402,29 @@ namespace 主界面.DALayer
                     // The price is sent as text, matching the string priceunit field.
                     op6_1 = new OleDbParameter("@price", System.Data.OleDb.OleDbType.Char);
 
-                    foreach (POJOContractFees aa in arr)
+                    foreach (POJOContractFees fee in arr)
                     {
-                        // Each row is stored under its own aa.sno, not the sno argument, so items
+                        // Each row is stored under its own fee.sno, not the sno argument, so items
                         // must carry the right contract number.
-                        op11_1.Value = aa.sno;
-                        op2_1.Value = aa.feetype;
-                        op3_1.Value = aa.name;
-                        op4_1.Value = aa.project;
-                        op5_1.Value = aa.feeunit;
-                        op6_1.Value = aa.priceunit;
+                        op11_1.Value = fee.sno;
+                        op2_1.Value = fee.feetype;
+                        op3_1.Value = fee.name;
+                        op4_1.Value = fee.project;
+                        op5_1.Value = fee.feeunit;
+                        op6_1.Value = fee.priceunit;
                         // Clearing first matters: adding the same parameter object to the
                         // collection twice throws.
                         comm2.Parameters.Clear();
                         comm2.Parameters.AddRange(new OleDbParameter[] { op11_1, op2_1, op3_1, op4_1, op5_1, op6_1 });
-                        int icount1 = comm2.ExecuteNonQuery();
+                        comm2.ExecuteNonQuery();
                     }
                     #endregion
                 }
             }
-            catch (Exception xe)
+            catch (Exception ex)
             {
                 Tx.Rollback();
-                return xe.Message;
+                return ex.Message;
             }
             // Commit happens only after every insert succeeds. Any exception rolls back the delete
             // as well.
@@ -457,7 +454,7 @@ namespace 主界面.DALayer
                 OleDbParameter op1_0 = new OleDbParameter("@sno", System.Data.OleDb.OleDbType.Integer);
                 op1_0.Value = sno;
                 comm1.Parameters.Add(op1_0);
-                int icount = comm1.ExecuteNonQuery();
+                comm1.ExecuteNonQuery();
                 #endregion
                 if (arr != null && arr.Count > 0)
                 {
@@ -470,20 +467,20 @@ namespace 主界面.DALayer
                     OleDbParameter op2_0 = null;
                     OleDbParameter op2_1 = null;
                     OleDbParameter op2_2 = null;
-                    foreach (POJOContractDatesRanges bb in arr)
+                    foreach (POJOContractDatesRanges range in arr)
                     {
                         // New parameter objects are built for each period, so clearing the
                         // collection only drops the previous row's objects.
                         op2_0 = new OleDbParameter("@sno", System.Data.OleDb.OleDbType.Integer);
-                        // Each period is stored under bb.sno, not the sno argument.
-                        op2_0.Value = bb.sno;
+                        // Each period is stored under range.sno, not the sno argument.
+                        op2_0.Value = range.sno;
                         op2_1 = new OleDbParameter("@start", System.Data.OleDb.OleDbType.DBDate);
-                        op2_1.Value = bb.start;
+                        op2_1.Value = range.start;
                         op2_2 = new OleDbParameter("@end", System.Data.OleDb.OleDbType.DBDate);
-                        op2_2.Value = bb.end;
+                        op2_2.Value = range.end;
                         comm2.Parameters.Clear();
                         comm2.Parameters.AddRange(new OleDbParameter[] { op2_0, op2_1, op2_2 });
-                        int icount1 = comm2.ExecuteNonQuery();
+                        comm2.ExecuteNonQuery();
                     }
                     #endregion
                 }
@@ -505,17 +502,17 @@ namespace 主界面.DALayer
         public POJOContractFees[] get附加或赔偿费项目(string feeType, string Material)
         {
             // Any fee type other than "附加费" lists compensation items.
-            string strsql = "proc特定物品赔偿费项目列表";
+            string procName = "proc特定物品赔偿费项目列表";
             if (feeType == "附加费")
             {
-                strsql = "proc特定物品附加费项目列表";
+                procName = "proc特定物品附加费项目列表";
             }
             ArrayList ar = new ArrayList();
             #region 读取附加或赔偿费，返回数组
 
             OleDbCommand comm = new OleDbCommand();
             comm.Connection = conn;
-            comm.CommandText = strsql;
+            comm.CommandText = procName;
             comm.CommandType = System.Data.CommandType.StoredProcedure;
             OleDbParameter para0 = new OleDbParameter("@material", System.Data.OleDb.OleDbType.Char);
             para0.Value = Material;
@@ -583,7 +580,6 @@ namespace 主界面.DALayer
         /// <returns></returns>
         public bool set合同终止标志(int sno, bool bState)
         {
-            DateTime xdate = DateTime.Now;
             OleDbCommand comm = new OleDbCommand();
             comm.Connection = conn;
             comm.CommandText = "proc设置合同终止标志";
@@ -666,32 +662,32 @@ namespace 主界面.DALayer
                 OleDbParameter opatr19 = new OleDbParameter("@fractbits", OleDbType.Integer);
                 OleDbParameter opatr20 = new OleDbParameter("@coefffractbits", OleDbType.Integer);
 
-                foreach (POJORentBill aaa in arBill)
+                foreach (POJORentBill bill in arBill)
                 {
                     comm.Parameters.Clear();
                     opatr0.Value = sno;
-                    opatr1.Value = aaa.billno;
-                    opatr2.Value = aaa.rentdate;
-                    opatr3.Value = aaa.materialalias;
-                    opatr4.Value = aaa.name;
-                    opatr5.Value = aaa.materialtype;
+                    opatr1.Value = bill.billno;
+                    opatr2.Value = bill.rentdate;
+                    opatr3.Value = bill.materialalias;
+                    opatr4.Value = bill.name;
+                    opatr5.Value = bill.materialtype;
                     // Piece counts are truncated to whole numbers, e.g. 3.7 pieces is stored as 3.
-                    opatr6.Value = (long)aaa.pieces;
-                    opatr7.Value = aaa.pieceunit;
-                    opatr8.Value = aaa.numbers;
-                    opatr9.Value = aaa.numberunit;
-                    opatr10.Value = aaa.price;
-                    opatr11.Value = aaa.priceunit;
-                    opatr12.Value = aaa.payedsecurity;
-                    opatr13.Value = aaa.payedrent;
-                    opatr14.Value = aaa.payedtransport;
-                    opatr15.Value = aaa.attachedproject;
-                    opatr16.Value = aaa.cash;
-                    opatr17.Value = aaa.note;
+                    opatr6.Value = (long)bill.pieces;
+                    opatr7.Value = bill.pieceunit;
+                    opatr8.Value = bill.numbers;
+                    opatr9.Value = bill.numberunit;
+                    opatr10.Value = bill.price;
+                    opatr11.Value = bill.priceunit;
+                    opatr12.Value = bill.payedsecurity;
+                    opatr13.Value = bill.payedrent;
+                    opatr14.Value = bill.payedtransport;
+                    opatr15.Value = bill.attachedproject;
+                    opatr16.Value = bill.cash;
+                    opatr17.Value = bill.note;
                     // Writes billtype, while the bill reader fills fid from the same 账单类型 column.
-                    opatr18.Value = aaa.billtype;
-                    opatr19.Value = aaa.pricefractbits;
-                    opatr20.Value = aaa.coefffractbits;
+                    opatr18.Value = bill.billtype;
+                    opatr19.Value = bill.pricefractbits;
+                    opatr20.Value = bill.coefffractbits;
                     comm.Parameters.AddRange(new OleDbParameter[] { opatr0,opatr1,opatr2,opatr3,opatr4,opatr5,opatr6,opatr7,opatr8,opatr9
                     ,opatr10,opatr11,opatr12,opatr13,opatr14,opatr15,opatr16,opatr17,opatr18,opatr19,opatr20});
                     int ii = comm.ExecuteNonQuery();
@@ -773,31 +769,31 @@ namespace 主界面.DALayer
                 OleDbParameter opatr19 = new OleDbParameter("@fractbits", OleDbType.Integer);
                 OleDbParameter opatr20 = new OleDbParameter("@coefffractbits", OleDbType.Integer);
 
-                foreach (POJORentBill aaa in arNewBill)
+                foreach (POJORentBill bill in arNewBill)
                 {
                     comm.Parameters.Clear();
                     opatr0.Value = contract.sno;
-                    opatr1.Value = aaa.billno;
-                    opatr2.Value = aaa.rentdate;
-                    opatr3.Value = aaa.materialalias;
-                    opatr4.Value = aaa.name;
-                    opatr5.Value = aaa.materialtype;
+                    opatr1.Value = bill.billno;
+                    opatr2.Value = bill.rentdate;
+                    opatr3.Value = bill.materialalias;
+                    opatr4.Value = bill.name;
+                    opatr5.Value = bill.materialtype;
                     // Piece counts are truncated to whole numbers here as well.
-                    opatr6.Value = (long)aaa.pieces;
-                    opatr7.Value = aaa.pieceunit;
-                    opatr8.Value = aaa.numbers;
-                    opatr9.Value = aaa.numberunit;
-                    opatr10a.Value = aaa.price;
-                    opatr11.Value = aaa.priceunit;
-                    opatr12.Value = aaa.payedsecurity;
-                    opatr13.Value = aaa.payedrent;
-                    opatr14.Value = aaa.payedtransport;
-                    opatr15.Value = aaa.attachedproject;
-                    opatr16.Value = aaa.cash;
-                    opatr17.Value = aaa.note;
-                    opatr18.Value = aaa.billtype;
-                    opatr19.Value = aaa.pricefractbits;
-                    opatr20.Value = aaa.coefffractbits;
+                    opatr6.Value = (long)bill.pieces;
+                    opatr7.Value = bill.pieceunit;
+                    opatr8.Value = bill.numbers;
+                    opatr9.Value = bill.numberunit;
+                    opatr10a.Value = bill.price;
+                    opatr11.Value = bill.priceunit;
+                    opatr12.Value = bill.payedsecurity;
+                    opatr13.Value = bill.payedrent;
+                    opatr14.Value = bill.payedtransport;
+                    opatr15.Value = bill.attachedproject;
+                    opatr16.Value = bill.cash;
+                    opatr17.Value = bill.note;
+                    opatr18.Value = bill.billtype;
+                    opatr19.Value = bill.pricefractbits;
+                    opatr20.Value = bill.coefffractbits;
                     comm.Parameters.AddRange(new OleDbParameter[] { opatr0,opatr1,opatr2,opatr3,opatr4,opatr5,opatr6,opatr7,opatr8,opatr9,opatr10a
                     ,opatr11,opatr12,opatr13,opatr14,opatr15,opatr16,opatr17,opatr18,opatr19,opatr20});
                     int ii = comm.ExecuteNonQuery();

@@ -107,10 +107,10 @@ namespace 主界面.DALayer
                     // collection is cleared first so each object is added only once per execution.
                     cmd2.Parameters.Clear();
                     cmd2.Parameters.AddRange(new OleDbParameter[] { c1, c2, c3, c4, c5, c6 ,c7});
-                    int nRetFeeTable = cmd2.ExecuteNonQuery();
+                    int nRetMaterial = cmd2.ExecuteNonQuery();
                     // Each material row must insert at least one record. Otherwise the whole
                     // contract, including the insert above, is rolled back.
-                    if (nRetFeeTable <= 0)
+                    if (nRetMaterial <= 0)
                     {
                         trans.Rollback();
                         return false;
@@ -161,8 +161,7 @@ namespace 主界面.DALayer
         /// <returns>空字符串表示成功，否则为错误信息</returns>
         private string AddNewContract附加数据_费用项目(POJOContract contract, ArrayList fees)
         {
-            int sno = contract.sno;
-            return AddNewContract附加数据_费用项目(sno, fees);
+            return AddNewContract附加数据_费用项目(contract.sno, fees);
         }
 
         private string AddNewContract附加数据_费用项目(int sno, ArrayList fees)
@@ -283,7 +282,7 @@ namespace 主界面.DALayer
                 // Old material rows are deleted before the new list is inserted, inside the same
                 // transaction. If an insert fails, the old rows come back on rollback. A count of
                 // zero is acceptable because the contract may have had no materials.
-                int z = cmd2.ExecuteNonQuery();
+                cmd2.ExecuteNonQuery();
                 ///增加合同租赁材料表记录
                 OleDbCommand cmd3 = new OleDbCommand();
                 cmd3.Connection = conn;
@@ -319,9 +318,9 @@ namespace 主界面.DALayer
 
                     cmd3.Parameters.Clear();
                     cmd3.Parameters.AddRange(new OleDbParameter[] { c1, c2, c3, c4, c5, c6, c7 });
-                    int nRetFeeTable = cmd3.ExecuteNonQuery();
+                    int nRetMaterial = cmd3.ExecuteNonQuery();
 
-                    if (nRetFeeTable <= 0)
+                    if (nRetMaterial <= 0)
                     {
                         trans.Rollback();
                         return "数据内部的更新无效,操作失败（2）。";
@@ -389,7 +388,7 @@ namespace 主界面.DALayer
                 OleDbParameter p0 = new OleDbParameter("@cno", OleDbType.Integer);
                 p0.Value = contract.sno;
                 cmd2.Parameters.Add(p0);
-                int z = cmd2.ExecuteNonQuery();    ///删除旧的租赁物品表记录。
+                cmd2.ExecuteNonQuery();    ///删除旧的租赁物品表记录。
 
                 ///增加合同租赁材料表记录
                 OleDbCommand cmd3 = new OleDbCommand();
@@ -423,8 +422,8 @@ namespace 主界面.DALayer
                     c7.Value = nbits;
                     cmd3.Parameters.Clear();
                     cmd3.Parameters.AddRange(new OleDbParameter[] { c1, c2, c3, c4, c5, c6, c7 });
-                    int nRetFeeTable = cmd3.ExecuteNonQuery();
-                    if (nRetFeeTable <= 0)
+                    int nRetMaterial = cmd3.ExecuteNonQuery();
+                    if (nRetMaterial <= 0)
                     {
                         trans.Rollback();    ///事务撤销
                         return "数据内部的更新无效,操作失败（2）。";
@@ -628,20 +627,20 @@ namespace 主界面.DALayer
             ArrayList list = new ArrayList();
             while (rd.Read())
             {
-                POJOMaterialSpec of = new POJOMaterialSpec();
+                POJOMaterialSpec spec = new POJOMaterialSpec();
                 // Values go through ToString before conversion, so a DBNull in these columns
                 // becomes "" and makes the parse throw.
-                of.id = Convert.ToInt32(rd["自动编码"].ToString() );
-                of.materialname = rd["物品名称"].ToString();
-                of.specname = rd["规格名称"].ToString();
-                of.alias = rd["助记编码"].ToString();
-                of.pieceunit = rd["件数单位"].ToString();
-                of.numberunit = rd["数量单位"].ToString();
-                of.coeff = Convert.ToDouble(rd["系数"].ToString());
-                of.租金单位 = rd["租金单位"].ToString();
-                of.coefffractbits = Convert.ToInt32(rd["小数点位数"].ToString());
+                spec.id = Convert.ToInt32(rd["自动编码"].ToString() );
+                spec.materialname = rd["物品名称"].ToString();
+                spec.specname = rd["规格名称"].ToString();
+                spec.alias = rd["助记编码"].ToString();
+                spec.pieceunit = rd["件数单位"].ToString();
+                spec.numberunit = rd["数量单位"].ToString();
+                spec.coeff = Convert.ToDouble(rd["系数"].ToString());
+                spec.租金单位 = rd["租金单位"].ToString();
+                spec.coefffractbits = Convert.ToInt32(rd["小数点位数"].ToString());
 
-                list.Add(of);
+                list.Add(spec);
             }
             rd.Close();
             return list;
@@ -668,7 +667,6 @@ namespace 主界面.DALayer
                 oMaterial.priceunit = rd["单价单位"].ToString();
                 oMaterial.feeunit = rd["租金单位"].ToString();
                 DateTime dt;
-                dt = new DateTime();
                 // A data reader gives DBNull, not null, for an empty column. DBNull's text is "",
                 // TryParse then fails, and the date keeps its default.
                 if (rd["起始日期"] != null)
@@ -713,17 +711,17 @@ namespace 主界面.DALayer
             cmd.Parameters.Add(p2);
             cmd.Parameters.Add(p3);
             // Returns 0 when no matching fee row is found.
-            double nRet = 0;
+            double price = 0;
             OleDbDataReader rd = cmd.ExecuteReader();
             if ( rd.Read() )
             {
                 if (rd["费用单价"] != DBNull.Value)
                 {
-                    nRet = Convert.ToDouble( rd["费用单价"]);
+                    price = Convert.ToDouble( rd["费用单价"]);
                 }
             }
             rd.Close();
-            return nRet ;
+            return price ;
         }
 
     }

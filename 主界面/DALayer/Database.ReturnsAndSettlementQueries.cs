@@ -23,9 +23,8 @@ namespace 主界面.DALayer
 
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.Message;
                 return false;
             }
         }
@@ -46,9 +45,8 @@ namespace 主界面.DALayer
 
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.Message;
                 return false;
             }
         }
@@ -112,8 +110,8 @@ namespace 主界面.DALayer
 
                 p.numberunit = dr["数量单位"] != DBNull.Value ? dr["数量单位"].ToString() : "";
 
-                double cash2 = 0;
-                p.price = COMM.ClassDataValuePaser.IsDouble(dr["租金单价"], out cash2) ? cash2 : 0;
+                double price = 0;
+                p.price = COMM.ClassDataValuePaser.IsDouble(dr["租金单价"], out price) ? price : 0;
                 p.priceunit = dr["租金单位"] != DBNull.Value ? dr["租金单位"].ToString() : "";
 
                 p.pc_flag = dr["赔偿标志"] != DBNull.Value ? Convert.ToBoolean(dr["赔偿标志"].ToString()) : false;
@@ -167,9 +165,8 @@ namespace 主界面.DALayer
         public string 增加归还新账单(POJOContract contract, System.Collections.ArrayList arBill, POJOBackBill oldBill, out int cnt)
         {
             cnt = 0;
-            int sno = contract.sno;
 
-            return 增加归还新账单(sno, arBill, oldBill, out cnt);
+            return 增加归还新账单(contract.sno, arBill, oldBill, out cnt);
         }
 
         public string 增加归还新账单(int sno, System.Collections.ArrayList arBill, POJOBackBill oldBill, out int cnt)
@@ -236,11 +233,11 @@ namespace 主界面.DALayer
                 {
                     cmd1.ExecuteNonQuery();
                 }
-                catch (Exception xx)
+                catch (Exception ex)
                 {
                     transaction.Rollback();
                     transaction.Dispose();
-                    return xx.Message;
+                    return ex.Message;
                 }
             }
            
@@ -299,10 +296,10 @@ namespace 主界面.DALayer
                     }
                 }//foreach
             }
-            catch (Exception xx)
+            catch (Exception ex)
             {
                 transaction.Rollback();
-                string szMsg = xx.Message;
+                string szMsg = ex.Message;
 
                 transaction.Dispose();
                 return szMsg;
@@ -556,15 +553,14 @@ namespace 主界面.DALayer
             cmd.CommandText = sql;
             cmd.CommandType = CommandType.Text;
 
-            int ret = (int)cmd.ExecuteScalar();
-            return ret;
+            return (int)cmd.ExecuteScalar();
         }//END
 
 
 
         public int get附赔次数(int sno, DateTime lastEnd)
         {
-            DateTime startDate = new DateTime(1, 1, 1);
+            DateTime startDate = DateTime.MinValue;
             return get附赔次数(sno, lastEnd, startDate);
         }//end 
 
@@ -622,10 +618,10 @@ namespace 主界面.DALayer
         /// 获取指定合同，指定材料的按时间排序的价格区间
         /// </summary>
         /// <param name="sno"></param>
-        /// <param name="material规格"></param>
         /// <param name="material类别"></param>
+        /// <param name="material规格"></param>
         /// <returns></returns>
-        public Period[] get物品价格区间(int sno, string material规格, string material类别)
+        public Period[] get物品价格区间(int sno, string material类别, string material规格)
         {
             string sql = "select 起始日期, 终止日期, 租金单位, 单价单位 from 合同租赁材料单价约定表  where 合同编号=@sno and 物品名称=@name order by  起始日期 asc";
 
@@ -638,7 +634,7 @@ namespace 主界面.DALayer
             para_sno.Value = sno;
 
             OleDbParameter para_name = new OleDbParameter("@name", OleDbType.Char);
-            para_name.Value = material规格;
+            para_name.Value = material类别;
 
             cmd.Parameters.Add(para_sno);
             cmd.Parameters.Add(para_name);
@@ -695,13 +691,13 @@ namespace 主界面.DALayer
         /// <summary>
         /// 返回指定合同中指定物品特定日子的租金单价和单位
         /// </summary>
-        /// <param name="cno"></param>
+        /// <param name="contract"></param>
         /// <param name="日期"></param>
         /// <param name="name"></param>
         /// <param name="price"></param>
         /// <param name="priceunit"></param>
         /// <returns></returns>
-        public bool get合同物品的租金单价和单位(POJOContract cno, DateTime 日期, string name, out string price, out string priceunit)
+        public bool get合同物品的租金单价和单位(POJOContract contract, DateTime 日期, string name, out string price, out string priceunit)
         {
             string sql = "Select * from 合同租赁材料单价约定表 where  合同编号=@sno and 物品名称=@name order by 起始日期 asc ";
             OleDbCommand cmd = new OleDbCommand();
@@ -710,7 +706,7 @@ namespace 主界面.DALayer
             cmd.CommandType = CommandType.Text;
 
             OleDbParameter para_sno = new OleDbParameter("@sno", OleDbType.Integer);
-            para_sno.Value = cno.sno;
+            para_sno.Value = contract.sno;
 
             OleDbParameter para_name = new OleDbParameter("@name", OleDbType.Char);
             para_name.Value = name;
@@ -723,12 +719,12 @@ namespace 主界面.DALayer
             price = "0.000";
             priceunit = "****";
 
-            if (cno.rentmethod == "保持不变")
+            if (contract.rentmethod == "保持不变")
             {
                 if (r.Read())
                 {
-                    price = r["租金单位"].ToString(); ;
-                    priceunit = r["单价单位"].ToString(); ;
+                    price = r["租金单位"].ToString();
+                    priceunit = r["单价单位"].ToString();
                 }
             }//if
             else
@@ -737,8 +733,8 @@ namespace 主界面.DALayer
                 {
                     if (日期 >= Convert.ToDateTime(r["起始日期"]) && 日期 <= Convert.ToDateTime(r["终止日期"]))
                     {
-                        price = r["租金单位"].ToString(); ;
-                        priceunit = r["单价单位"].ToString(); ;
+                        price = r["租金单位"].ToString();
+                        priceunit = r["单价单位"].ToString();
                         break;
 
                     }
@@ -755,9 +751,9 @@ namespace 主界面.DALayer
         /// <summary>
         /// 
         /// </summary>
-        /// <param name="材料规格"></param>
+        /// <param name="材料类别"></param>
         /// <returns></returns>
-        public bool get租金计算的时间单位(string 材料规格)
+        public bool get租金计算的时间单位(string 材料类别)
         {
             string sql = "select 按月计算 from 物品表 where 物品名称=@name";
 
@@ -767,7 +763,7 @@ namespace 主界面.DALayer
             cmd.CommandType = CommandType.Text;
 
             OleDbParameter para_name = new OleDbParameter("@name", OleDbType.Char);
-            para_name.Value = 材料规格 != null ? (object)材料规格 : DBNull.Value;
+            para_name.Value = 材料类别 != null ? (object)材料类别 : DBNull.Value;
             cmd.Parameters.Add(para_name);
 
             bool retValue = false;
@@ -853,16 +849,14 @@ namespace 主界面.DALayer
 
         public DataTable GetDataTableBySql(DataSet ds, string tableName)
         {
-            OleDbDataAdapter dap = null;
-            dap = new OleDbDataAdapter("select * from " + tableName, conn);
+            OleDbDataAdapter dap = new OleDbDataAdapter("select * from " + tableName, conn);
             dap.Fill(ds, tableName);
             return ds.Tables[tableName];
         }
 
         public DataTable GetDataTableBySql2(DataSet ds, string tableName, string sql)
         {
-            OleDbDataAdapter dap = null;
-            dap = new OleDbDataAdapter(sql, conn);
+            OleDbDataAdapter dap = new OleDbDataAdapter(sql, conn);
             dap.Fill(ds, tableName);
             return ds.Tables[tableName];
         }

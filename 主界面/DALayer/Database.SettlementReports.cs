@@ -58,18 +58,18 @@ namespace 主界面.DALayer
             sc.CommandType = CommandType.Text;
             OleDbDataReader dr = sc.ExecuteReader();
             System.Collections.ArrayList rstL = null;
-            string dt = "";
+            string date = "";
             if (dr.Read())
             {
                 if (dr[0] != System.DBNull.Value)
                 {
                     rstL = new System.Collections.ArrayList();
-                    dt = System.Convert.ToDateTime(dr[0]).ToString("yyyy-MM-dd");
-                    if (dt == "0001-01-01") rstL.Add("           "); else rstL.Add(dt);
+                    date = System.Convert.ToDateTime(dr[0]).ToString("yyyy-MM-dd");
+                    if (date == "0001-01-01") rstL.Add("           "); else rstL.Add(date);
                     if (dr[1] != System.DBNull.Value)
                     {
-                        dt = System.Convert.ToDateTime(dr[1]).ToString("yyyy-MM-dd");
-                        if (dt == "0001-01-01") rstL.Add("           "); else rstL.Add(dt);
+                        date = System.Convert.ToDateTime(dr[1]).ToString("yyyy-MM-dd");
+                        if (date == "0001-01-01") rstL.Add("           "); else rstL.Add(date);
                     }
                 }
             }
@@ -102,9 +102,8 @@ namespace 主界面.DALayer
                     sc.ExecuteNonQuery();
                     sc.Dispose();
                 }
-                catch (Exception err)
+                catch (Exception)
                 {
-                    string msg = err.Message;
                 }
             }
         }
@@ -238,7 +237,7 @@ namespace 主界面.DALayer
         /// 统计表汇总计算--例：“#结算单的结算单 - 租出：三”及其派生
         /// </summary>
         public bool 报表_汇总统计数据_通用写入(
-            string mdf表名称, POJOContract 合同, DateTime 起点, DateTime 终点,
+            string mdb表名称, POJOContract 合同, DateTime 起点, DateTime 终点,
             string materialName, double 当前材料_租赁数量, double 当前材料_归还数量,
             double 当前材料_在用数量,
             string 当前材料_数量单位, double 当前材料_租金单价, string 当前材料_单价单位,
@@ -246,7 +245,7 @@ namespace 主界面.DALayer
             double 当前材料_租金计算值, double 当前材料_前期结余,
             int 当前材料_系数小数点位数 = 0, int 累计法1Or倒扣法2 = 1)
         {
-            string sql = "insert into " + mdf表名称 + "(合同编号, 客户名称, 租赁类型, 项目地址, 联系人, 联系电话, " +
+            string sql = "insert into " + mdb表名称 + "(合同编号, 客户名称, 租赁类型, 项目地址, 联系人, 联系电话, " +
                          "材料类别, 起始日期, 截止日期, " +
                          " 租赁天数, 报停天数, 租借数量, 归还数量, 在用数量, 数量单位, " +
                          "租金单价, 单价单位, 产生租金, 前期结余, " +
@@ -294,10 +293,8 @@ namespace 主界面.DALayer
             {
                 sc.ExecuteNonQuery();
             }
-            catch (Exception err)
+            catch (Exception)
             {
-                string msg = err.Message;
-                string err_all = err.ToString();
                 return false;
             }
             return true;
@@ -305,7 +302,7 @@ namespace 主界面.DALayer
         /// <summary>
         /// 报表_汇总统计数据_通用写入_按字段
         /// </summary>
-        public bool 报表_汇总统计数据_通用写入_按字段(string mdf表名称, params 主界面.COMM.SheetDataItem[] data)
+        public bool 报表_汇总统计数据_通用写入_按字段(string mdb表名称, params 主界面.COMM.SheetDataItem[] data)
         {
             if (!(data.Length > 0))
                 return false;
@@ -339,7 +336,7 @@ namespace 主界面.DALayer
                     vls = vls + ", " + oneVls;
                 }
             }
-            string sql = "insert into " + mdf表名称 + "(" + fds + ") Values( " + vls + " )";
+            string sql = "insert into " + mdb表名称 + "(" + fds + ") Values( " + vls + " )";
             OleDbCommand sc = new OleDbCommand();
             sc.Connection = conn;
             sc.CommandText = sql;
@@ -350,10 +347,8 @@ namespace 主界面.DALayer
             {
                 sc.ExecuteNonQuery();
             }
-            catch (Exception err)
+            catch (Exception)
             {
-                string msg = err.Message;
-                string err_all = err.ToString();
                 return false;
             }
             sc.Dispose();
@@ -375,9 +370,9 @@ namespace 主界面.DALayer
         /// <summary>
         /// 报表_月汇总统计数据_写入表七_1
         /// </summary>
-        public bool 报表_月汇总统计数据_写入表七_1(string mdf表名称, 主界面.BLEntityClass.POJOContract 合同, double 当前材料_租金计算值)
+        public bool 报表_月汇总统计数据_写入表七_1(string mdb表名称, 主界面.BLEntityClass.POJOContract 合同, double 当前材料_租金计算值)
         {
-            string sql = "insert into " + mdf表名称 +
+            string sql = "insert into " + mdb表名称 +
                         "(合同编号,月付租金率,本期应付租金U) " +
                         "values(@sno, @rate, @pay)";
             OleDbCommand sc = new OleDbCommand();
@@ -394,10 +389,8 @@ namespace 主界面.DALayer
             {
                 result = sc.ExecuteNonQuery();
             }
-            catch (Exception err)
+            catch (Exception)
             {
-                string msg = err.Message;
-                string err_all = err.ToString();
                 return false;
             }
             return result > 0;
@@ -406,11 +399,11 @@ namespace 主界面.DALayer
         /// 明细数据单 -- 每笔计算之后的中间数据记录
         /// </summary>
         public bool 报表_明细数据单_单笔计算数据(
-            string mdf表名称, POJOContract 合同, DateTime 起点, DateTime 终点,
+            string mdb表名称, POJOContract 合同, DateTime 起点, DateTime 终点,
             string materialName, LeaseMaterialVector vector, int 累计法Or倒扣法, int 计算序号)
         {
             //合同编号, 客户名称, 租赁类型, 材料类别, 项目地址, 联系人, 联系电话, 租还日期, 起始日期, 截止日期, 租赁天数, 报停天数, 租借数量, 归还数量, 在用数量, 数量单位, 前期结余, 租金单价, 单价单位, 产生租金, 累积法倒扣法, 处理标记
-            string sql = "insert into " + mdf表名称 +
+            string sql = "insert into " + mdb表名称 +
                         "(合同编号, 客户名称, 租赁类型, 材料类别, 项目地址, 联系人, 联系电话, 租还日期, 起始日期, 截止日期, 租赁天数, 报停天数, 租借数量, 归还数量, 在用数量, 数量单位, 前期结余, 租金单价, 单价单位, 产生租金, 累积法倒扣法, 处理标记) " +
                         "values(@sno, @customer, @xtype, @materials,@xaddr, @who, @tel,@RentDate, @startDate, @endDate, @xDays, @stopDays, @num1, @num2, @num3,  @unit, @remain, @price, @punit, @fee, @method, @simpledDisplay)";
             OleDbCommand sc = new OleDbCommand();
@@ -456,10 +449,8 @@ namespace 主界面.DALayer
             {
                 result = sc.ExecuteNonQuery();
             }
-            catch (Exception err)
+            catch (Exception)
             {
-                string msg = err.Message;
-                string err_all = err.ToString();
                 return false;
             }
             return result > 0;

@@ -9,12 +9,12 @@ namespace 主界面.DALayer
 {
     public partial class Database
     {
-        private String jk;
+        private String _error;
 
         public String Error
         {
-            get { return jk; }
-            set { jk = value; }
+            get { return _error; }
+            set { _error = value; }
         }
 
         
@@ -138,7 +138,8 @@ namespace 主界面.DALayer
 
             dr.Close();
             return bRead;
-        }	/// <summary>
+        }
+        /// <summary>
         /// 获取登陆密码
         /// </summary>
         /// <returns> 密码</returns>
@@ -182,11 +183,11 @@ namespace 主界面.DALayer
             }
 
 
-            String msg = "";
+            String userName = "";
             while (dr.Read())
             {
-                msg = dr["用户名"].ToString();
-                ret.Add(msg);
+                userName = dr["用户名"].ToString();
+                ret.Add(userName);
             }
             dr.Close();
 
@@ -730,15 +731,14 @@ namespace 主界面.DALayer
         {
             ArrayList ret = new ArrayList();
 
-            ClassMaterialSheet tagClassSheet = null;     
             return ret;
         }
 
         private DataSet ds = new DataSet();
 
-        OleDbDataAdapter adapter1 = null;
-        OleDbDataAdapter adapter2 = null;
-        OleDbDataAdapter adapter3 = null;
+        OleDbDataAdapter materialAdapter = null;
+        OleDbDataAdapter specAdapter = null;
+        OleDbDataAdapter patternAdapter = null;
 
         /// <summary>
         /// 获取物品分类列表的数据集
@@ -752,11 +752,10 @@ namespace 主界面.DALayer
                 ds.Tables["物品管理表"].Clear();
             }
             string selcmd = "Select 使用标志 as 选择, 物品名称 as 材料类别, 租金单位,按月计算,序号 from 物品表 order by 物品名称";
-            OleDbCommand cmd = new OleDbCommand(selcmd, conn);
 
-            adapter1 = new OleDbDataAdapter(selcmd, conn);
+            materialAdapter = new OleDbDataAdapter(selcmd, conn);
 
-            adapter1.Fill(ds, "物品管理表");
+            materialAdapter.Fill(ds, "物品管理表");
             return ds;
         }
 
@@ -777,15 +776,13 @@ namespace 主界面.DALayer
             // instead of throwing.
             para.Value = MaterialName ?? "";
             cmd.Parameters.Add(para);
-            if (adapter2 != null)
+            if (specAdapter != null)
             {
-                adapter2.Dispose();
+                specAdapter.Dispose();
             }
-            adapter2 = new OleDbDataAdapter(cmd);
+            specAdapter = new OleDbDataAdapter(cmd);
 
-            adapter2.Fill(ds, "规格管理表");
-
-            int count = ds.Tables["规格管理表"].Rows.Count;
+            specAdapter.Fill(ds, "规格管理表");
 
             return ds;
         }
@@ -804,10 +801,9 @@ namespace 主界面.DALayer
             // The table name cannot be sent as a parameter, so it is joined into the SQL text.
             // Brackets are removed so the name stays inside one pair of [ ].
             string selcmd = "Select 物品名称 as 材料类别,项目名称,数量单位,费用单位, 项目编号 from [" + TableName.Replace("[", "").Replace("]", "") + "] order by 物品名称";
-            OleDbCommand cmd = new OleDbCommand(selcmd, conn);
-            adapter3 = new OleDbDataAdapter(selcmd, conn);
+            patternAdapter = new OleDbDataAdapter(selcmd, conn);
 
-            adapter3.Fill(ds, TableName);
+            patternAdapter.Fill(ds, TableName);
 
             return ds;
         }
@@ -825,15 +821,15 @@ namespace 主界面.DALayer
             if (dr != null && dr.Read())
             {
                 string StrKey = dr[0].ToString();
-                int KeyLen = 0;
+                int lastNo = 0;
                 // A missing maximum (empty table, or a DBNull read as "") or a non-numeric bill
                 // number fails the parse, and the default "0001" is returned unchanged.
-                if (int.TryParse(StrKey, out KeyLen))
+                if (int.TryParse(StrKey, out lastNo))
                 {
                     // Pads the incremented number with four zeros and keeps the last four
                     // characters, so a maximum of 41 gives "0042". Past 9999 the number wraps:
                     // 9999 + 1 gives "10000", which becomes "0000".
-                    string NewKeyString = ("0000" + (KeyLen + 1).ToString());
+                    string NewKeyString = ("0000" + (lastNo + 1).ToString());
                     int start = NewKeyString.Length - 4;
                     RetKeyString = NewKeyString.Substring(start, 4);
                 }
@@ -859,12 +855,12 @@ namespace 主界面.DALayer
             if (dr != null && dr.Read())
             {
                 string StrKey = dr[0].ToString();
-                int KeyLen =0;
-                if (int.TryParse(StrKey, out KeyLen))
+                int lastNo =0;
+                if (int.TryParse(StrKey, out lastNo))
                 {
                     // Same padding as the lease bill number: the maximum plus one, cut to the last
                     // four digits, so 41 gives "0042" and 9999 wraps to "0000".
-                    string NewKeyString = ("0000" + (KeyLen + 1).ToString());
+                    string NewKeyString = ("0000" + (lastNo + 1).ToString());
                     int start = NewKeyString.Length - 4;
                     RetKeyString = NewKeyString.Substring(start, 4);
                 }
