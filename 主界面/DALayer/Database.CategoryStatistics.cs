@@ -159,7 +159,7 @@ namespace 主界面.DALayer
         public string 取材料的数量单位(string materialsName)
         {
             string sql = "Select 数量单位 from 规格表 where 物品名称 =@name";
-            string material = "";
+            string unit = "";
 
             OleDbCommand cmd = new OleDbCommand();
             cmd.Connection = conn;
@@ -172,13 +172,13 @@ namespace 主界面.DALayer
             if (rt.Read())
             {
                 if (rt[0] != DBNull.Value) {
-                    material = rt[0].ToString();
+                    unit = rt[0].ToString();
                 }
             }
             rt.Close();
             cmd.Dispose();
  
-            return material;
+            return unit;
         }
         public ArrayList 取材料类别()
         {
@@ -211,17 +211,17 @@ namespace 主界面.DALayer
             cmd0.Parameters.Add(name);
 
             OleDbDataReader rt = cmd0.ExecuteReader();
-            ArrayList materials = new ArrayList();
+            ArrayList specs = new ArrayList();
             while (rt.Read())
             {
                 if (rt["规格名称"] != null && rt["规格名称"].ToString() != "")
                 {
-                    materials.Add(rt["规格名称"].ToString());
+                    specs.Add(rt["规格名称"].ToString());
                 }
             }
             rt.Close();
             cmd0.Dispose();
-            return materials;
+            return specs;
         }
         public Boolean 材料统计_全部类别_全部日期_不考虑规格(int sno)
         {
@@ -241,8 +241,8 @@ namespace 主界面.DALayer
                 sum.备注 = "";
                 sum.单据号 = rt[2].ToString();
                 sum.材料类别 = rt[3].ToString();
-                sum.租还日期 = Convert.ToDateTime(rt[4]).ToString("yyyy-MM-dd"); ;
-                sum.租还方式 = (string)rt[5].ToString();
+                sum.租还日期 = Convert.ToDateTime(rt[4]).ToString("yyyy-MM-dd");
+                sum.租还方式 = rt[5].ToString();
                 if (sum.租还方式 == "归还")
                 {
                     sum.租借件数 = 0;
@@ -298,7 +298,7 @@ namespace 主界面.DALayer
                 sum.材料类别 = rt[3].ToString();
                 sum.材料规格 = rt[4].ToString();
                 sum.租还日期 = Convert.ToDateTime(rt[5]).ToString("yyyy-MM-dd");
-                sum.租还方式 = (string)rt[6].ToString();
+                sum.租还方式 = rt[6].ToString();
                 if (sum.租还方式 == "归还")
                 {
                     sum.租借件数 = 0;
@@ -387,8 +387,8 @@ namespace 主界面.DALayer
                 sum.项目地址 = rt[4].ToString();
                 sum.租赁类型 = rt[5].ToString();
                 sum.材料类别 = rt[7].ToString();
-                sum.材料规格 = (string)rt[8].ToString();
-                sum.租还方式 = (string)rt[9].ToString();
+                sum.材料规格 = rt[8].ToString();
+                sum.租还方式 = rt[9].ToString();
                 sum.租还日期 = Convert.ToDateTime(rt[10]).ToString("yyyy-MM-dd");
                 
                 
@@ -415,7 +415,7 @@ namespace 主界面.DALayer
             //所有的合同在一个表中
             if (myitemlist.Count > 0)
             {
-                合并并写入表20的分类表((ArrayList)myitemlist, mdb_TableName);
+                合并并写入表20的分类表(myitemlist, mdb_TableName);
             }
             else
             {
@@ -469,7 +469,7 @@ namespace 主界面.DALayer
             }
             if (myitemlist.Count > 0)
             {
-                合并并写入表30的分类表((ArrayList)myitemlist, mdb_TableName);
+                合并并写入表30的分类表(myitemlist, mdb_TableName);
             }
             else
             {
@@ -497,7 +497,7 @@ namespace 主界面.DALayer
                 sum.备注 = "";
                 sum.材料类别 = rt[2].ToString();
                 sum.租赁类型 = rt[3].ToString();
-                sum.租还方式 = (string)rt[4].ToString();
+                sum.租还方式 = rt[4].ToString();
                 if (sum.租还方式 == "归还")
                 {
                     sum.租借件数 = 0;
@@ -519,7 +519,7 @@ namespace 主界面.DALayer
             }
             if (myitemlist.Count > 0)
             {
-                合并并写入表18的分类表((ArrayList)myitemlist, mdb_TableName);
+                合并并写入表18的分类表(myitemlist, mdb_TableName);
             }
             else
             {

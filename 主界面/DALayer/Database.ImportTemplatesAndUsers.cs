@@ -25,7 +25,7 @@ namespace 主界面.DALayer
         {
             Err = "";
             SheetLine sh = null;
-            int dt = 0;
+            int 表单类型 = 0;
             ArrayList tempArBack = new ArrayList();
             ArrayList arRent = new ArrayList();
             ArrayList AL_Rent = new ArrayList();   //租用 物品
@@ -42,9 +42,9 @@ namespace 主界面.DALayer
             for (i = 0; i < ar.Count; i++)
             {
                 sh = ar[i] as SheetLine;
-                dt = sh.识别表单类型();
+                表单类型 = sh.识别表单类型();
 
-                if (dt == 10)
+                if (表单类型 == (int)CONST_DLG_SheetType.form材料租赁)
                 {
                     // A line counts as a rental only when it has a rented quantity or piece count
                     // and both return fields are empty. Any other type-10 line goes to the return
@@ -98,7 +98,7 @@ namespace 主界面.DALayer
                         arRent.Add(rb);
                         string material = rb.name;
                         string spec = rb.materialtype;
-                        double ps1 = rb.pieces;
+                        double pieces = rb.pieces;
                         double nums = rb.numbers;
                         string sql = "";
                         // For a "租入" contract, renting material in adds to stock. For every other
@@ -109,11 +109,11 @@ namespace 主界面.DALayer
                             // The numbers go into the text through double.ToString, and each name
                             // has its single quotes doubled so the SQL literal stays closed. For
                             // example, a spec of 6'm becomes '6''m'.
-                            sql = "update 库存总表 set 数量 = 数量 + " + nums + ", 件数 = 件数 + " + ps1 + " where 物品名称 = '" + (material ?? "").Replace("'", "''") + "' and 规格名称 = '" + (spec ?? "").Replace("'", "''") + "'  ";
+                            sql = "update 库存总表 set 数量 = 数量 + " + nums + ", 件数 = 件数 + " + pieces + " where 物品名称 = '" + (material ?? "").Replace("'", "''") + "' and 规格名称 = '" + (spec ?? "").Replace("'", "''") + "'  ";
                         }
                         else
                         {
-                            sql = "update 库存总表 set 数量 = 数量 - " + nums + ", 件数 = 件数 - " + ps1 + " where 物品名称 = '" + (material ?? "").Replace("'", "''") + "' and 规格名称 = '" + (spec ?? "").Replace("'", "''") + "'  ";
+                            sql = "update 库存总表 set 数量 = 数量 - " + nums + ", 件数 = 件数 - " + pieces + " where 物品名称 = '" + (material ?? "").Replace("'", "''") + "' and 规格名称 = '" + (spec ?? "").Replace("'", "''") + "'  ";
                         }
 
                         // The three lists are filled together and must stay index-aligned. Entry k
@@ -169,30 +169,30 @@ namespace 主界面.DALayer
                         tempArBack.Add(bb);
                         string material = bb.name;
                         string spec = bb.materialtype;
-                        double ps1 = bb.pieces;
+                        double pieces = bb.pieces;
                         double nums = bb.numbers;
                         string sql = "";
                         if (合同类型 == "租入")
                         {
-                            sql = "update 库存总表 set 数量 = 数量 - " + nums + ", 件数 = 件数 - " + ps1 + " where 物品名称 = '" + (material ?? "").Replace("'", "''") + "' and 规格名称 = '" + (spec ?? "").Replace("'", "''") + "'  ";
+                            sql = "update 库存总表 set 数量 = 数量 - " + nums + ", 件数 = 件数 - " + pieces + " where 物品名称 = '" + (material ?? "").Replace("'", "''") + "' and 规格名称 = '" + (spec ?? "").Replace("'", "''") + "'  ";
                         }
                         else
                         {
-                            sql = "update 库存总表 set 数量 = 数量 + " + nums + ", 件数 = 件数 + " + ps1 + " where 物品名称 = '" + (material ?? "").Replace("'", "''") + "' and 规格名称 = '" + (spec ?? "").Replace("'", "''") + "'  ";
+                            sql = "update 库存总表 set 数量 = 数量 + " + nums + ", 件数 = 件数 + " + pieces + " where 物品名称 = '" + (material ?? "").Replace("'", "''") + "' and 规格名称 = '" + (spec ?? "").Replace("'", "''") + "'  ";
                         }
                         AL_back_sql.Add(sql);
                         AL_Back.Add(material);
                         AL_back_v.Add(spec);
                     }
                 }
-                else if (dt == 31 || dt == 32)
+                else if (表单类型 == (int)CONST_DLG_SheetType.form租赁附加费 || 表单类型 == (int)CONST_DLG_SheetType.form租赁损失费)
                 {
                     bb = new POJOBackBill();
                     // Fee lines keep their sheet type as the bill type: 31 for an extra fee and 32
                     // for compensation. They change no stock totals.
-                    bb.billtype = dt;
+                    bb.billtype = 表单类型;
                     bb.ex_type = "附加费";
-                    if (dt == 32) bb.ex_type = "赔偿费";
+                    if (表单类型 == (int)CONST_DLG_SheetType.form租赁损失费) bb.ex_type = "赔偿费";
                     bb.sno = sno;
                     bb.billno = sh.单据编号;
                     bb.backdate = Convert.ToDateTime(sh.租还日期);
@@ -201,7 +201,7 @@ namespace 主界面.DALayer
 
                     String tempStrNunit = "";
                     String tempStrPunit = "";
-                    if (dt == 31)
+                    if (表单类型 == (int)CONST_DLG_SheetType.form租赁附加费)
                     {
                         bb.ex_name = sh.附加费项目名称;
                         bb.ex_cash = Convert.ToDouble(sh.附加费金额);
@@ -242,8 +242,7 @@ namespace 主界面.DALayer
 
             if (tempArBack.Count > 0)
             {
-                POJOBackBill noUsedPOJO = null;
-                Err = Err + this.增加归还新账单(sno,tempArBack, noUsedPOJO, out c);
+                Err = Err + this.增加归还新账单(sno,tempArBack, null, out c);
                 if (Err == "")  //说明这个时候账单修改成功了!
                 {
                     this.登记库存总表新项目(AL_Back, AL_back_v, AL_back_sql);
@@ -257,18 +256,18 @@ namespace 主界面.DALayer
         /// <summary>
         /// 按项目名称查询附加费,赔偿费模板中的数量单位和费用单位
         /// </summary>
-        /// <param name="ExFeeType">模板表名称</param>
+        /// <param name="templateTableName">模板表名称</param>
         /// <param name="ExFeeName">这个是名称(附加费的名称,赔偿费的名称)</param>
-        /// <param name="NunitCils">数量单位</param>
-        /// <param name="PunitCils">费用单位</param>
+        /// <param name="numberUnit">数量单位</param>
+        /// <param name="priceUnit">费用单位</param>
         /// <returns></returns>
-        private bool 模糊查询附赔费项目参数(String ExFeeType, String ExFeeName, out String NunitCils, out String PunitCils)
+        private bool 模糊查询附赔费项目参数(String templateTableName, String ExFeeName, out String numberUnit, out String priceUnit)
         {
-            NunitCils = "";
-            PunitCils = "";
+            numberUnit = "";
+            priceUnit = "";
             // The template table name is concatenated into the SQL text. Only the item name is
             // bound as a parameter.
-            String tempStrSql = "Select * from " + ExFeeType + "  where 项目名称=@name ";
+            String tempStrSql = "Select * from " + templateTableName + "  where 项目名称=@name ";
             OleDbCommand myCmd = new OleDbCommand(tempStrSql, conn);
 
             myCmd.CommandType = CommandType.Text;
@@ -282,8 +281,8 @@ namespace 主界面.DALayer
             // units, when no row matches.
             if (dr.Read())
             {
-                NunitCils = dr["数量单位"].ToString();
-                PunitCils = dr["费用单位"].ToString();
+                numberUnit = dr["数量单位"].ToString();
+                priceUnit = dr["费用单位"].ToString();
                 boolRe = true;
             }
             else
@@ -459,11 +458,11 @@ namespace 主界面.DALayer
         {
             if (!修改模式)
             {
-                return this.模板_库存记录新增(ar, TableName);
+                return this.模板_记录新增(ar, TableName);
             }
             else
             {
-                return this.模板_库存记录修改(ar, TableName);
+                return this.模板_记录修改(ar, TableName);
             }
         }
         /// <summary>
@@ -471,7 +470,7 @@ namespace 主界面.DALayer
         /// </summary>
         /// <param name="ar">装表格数据的ArrayList</param>
         /// <returns></returns>
-        private bool 模板_库存记录新增(ArrayList ar, String TableName)
+        private bool 模板_记录新增(ArrayList ar, String TableName)
         {
             // All rows are inserted in a single transaction. One failed or zero-row insert rolls
             // back the whole batch.
@@ -530,7 +529,7 @@ namespace 主界面.DALayer
         /// </summary>
         /// <param name="ar">装表格数据的ArrayList</param>
         /// <returns></returns>
-        private bool 模板_库存记录修改(ArrayList ar, String TableName)
+        private bool 模板_记录修改(ArrayList ar, String TableName)
         {
             OleDbTransaction mytran = conn.BeginTransaction();
             OleDbCommand cmd = new OleDbCommand();
@@ -845,24 +844,24 @@ namespace 主界面.DALayer
             mycmd.Parameters.Add(param1);
 
             OleDbDataReader dr = mycmd.ExecuteReader();
-            POJOMaterialSpec glm = null;
+            POJOMaterialSpec specline = null;
             // Only the first matching row is used. A NULL 系数 becomes 0.0, while a NULL 自动编码 makes
             // the conversion throw.
             if (dr.Read())
             {
-                glm = new POJOMaterialSpec();
-                glm.alias = dr["助记编码"] != DBNull.Value ? dr["助记编码"].ToString() : "";
-                glm.coeff = dr["系数"]!= DBNull.Value ? Convert.ToDouble(dr["系数"]) :0.0;
-                glm.id = Convert.ToInt32(dr["自动编码"]);
-                glm.materialname = material;
-                glm.specname = spec;
-                glm.pieceunit = dr["件数单位"] != DBNull.Value ? dr["件数单位"].ToString() : "";
-                glm.numberunit = dr["数量单位"] != DBNull.Value ? dr["数量单位"].ToString() : "";
+                specline = new POJOMaterialSpec();
+                specline.alias = dr["助记编码"] != DBNull.Value ? dr["助记编码"].ToString() : "";
+                specline.coeff = dr["系数"]!= DBNull.Value ? Convert.ToDouble(dr["系数"]) :0.0;
+                specline.id = Convert.ToInt32(dr["自动编码"]);
+                specline.materialname = material;
+                specline.specname = spec;
+                specline.pieceunit = dr["件数单位"] != DBNull.Value ? dr["件数单位"].ToString() : "";
+                specline.numberunit = dr["数量单位"] != DBNull.Value ? dr["数量单位"].ToString() : "";
             }
             dr.Close();
             dr.Dispose();
             mycmd.Dispose();
-            return glm;
+            return specline;
         }
 
         /// <summary>

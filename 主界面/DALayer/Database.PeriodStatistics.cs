@@ -13,7 +13,7 @@ namespace 主界面.DALayer
     public partial class Database
     {
         // 后面结果都写入一个具体的子表中了，不是集中写入一个子表
-        private bool 合并并写入表30的分类表(ArrayList ar, string mdf的数据表名称)
+        private bool 合并并写入表30的分类表(ArrayList ar, string mdb的数据表名称)
         {
 
             // mi is the row currently absorbing later matches and mj is the row being tested
@@ -83,7 +83,7 @@ namespace 主界面.DALayer
             // The table name is concatenated into the SQL text, not bound as a parameter. The
             // caller must pass an existing report table whose columns match this list.
             string insertCommand =
-"insert into " + mdf的数据表名称
+"insert into " + mdb的数据表名称
 +"(材料类别, "
 +"  材料规格, 租借件数, 租借数量, 归还件数, "
 +" 归还数量, 仍欠件数, 仍欠数量, 客户名称, 项目地址, 租赁类型 )"
@@ -148,7 +148,7 @@ namespace 主界面.DALayer
         /// Same merge-then-insert scheme as above, but matching is by contract, date, category and
         /// spec, and remarks are concatenated.
         /// </summary>
-        private bool 合并并写入表20的分类表(ArrayList ar, string mdf的数据表名称)
+        private bool 合并并写入表20的分类表(ArrayList ar, string mdb的数据表名称)
         {
 
             MateriaSumlItem mi = null;
@@ -212,7 +212,7 @@ namespace 主界面.DALayer
             // below. @sno is bound as Integer, and the date is bound as text already formatted by
             // the caller.
             string insertCommand =
-    "insert into " + mdf的数据表名称 +
+    "insert into " + mdb的数据表名称 +
    "(合同编号,客户名称,项目地址,租赁类型, 材料类别, 租借件数," +
                 "租借数量,归还件数,归还数量,仍欠件数,仍欠数量, 备注, 租还日期, 单据号,材料规格)" +
                 " values(@sno, @name, @xaddr, @xtype,@material,    @pairs1, @num1,    @pairs2,  @num2,    @pairs3,  @num3,  @xnote,@xdate, @bill, @spec)";

@@ -20,13 +20,13 @@ namespace 主界面.DALayer
 
         /**
          * sno必须指定，表示合同编号 属于 Integer类型
-         * Marterisl必须指定，表示材料类别 属于 Char类型
+         * material必须指定，表示材料类别 属于 Char类型
         */
         /// <summary>
         /// 材料統計後硣関数１５－２ 参数3个
         /// </summary>
         /// <param name="sno"> Int型合同編号</param>
-        /// <param name="Marterisl">材料类别</param>
+        /// <param name="material">材料类别</param>
         /// <param name="spec">材料规格</param>
         /// <returns></returns>
         public bool 材料统计_特定规格_全部日期_表31(int sno,
@@ -70,7 +70,7 @@ namespace 主界面.DALayer
         /// 材料統計後硣関数１５－２ 参数5个
         /// </summary>
         /// <param name="sno"> Int型合同編号</param>
-        /// <param name="Marterisl">材料类别</param>
+        /// <param name="material">材料类别</param>
         /// <param name="spec">材料规格</param>
         /// <param name="start">开始时间 datetime型 带时刻</param>
         /// <param name="end">结束时间 datetime型 带时刻</param>
@@ -118,7 +118,7 @@ namespace 主界面.DALayer
         /// 材料統計後硣関数表30-２ 参数5个
         /// </summary>
         /// <param name="sno"> Int型合同編号</param>
-        /// <param name="Marterisl">材料类别</param>
+        /// <param name="material">材料类别</param>
         /// <param name="spec">材料规格</param>
         /// <param name="start">开始时间 datetime型 带时刻</param>
         /// <param name="end">结束时间 datetime型 带时刻</param>
@@ -438,12 +438,12 @@ namespace 主界面.DALayer
         /** 报表21的子表的建立与填充
          * 报表2中的代码简化逻辑
          * 7个参数
-         * mdf数据表名,poj合同 对象，计算区间的起点，计算区间的尾部，3个bool参数
+         * mdb数据表名,poj合同 对象，计算区间的起点，计算区间的尾部，3个bool参数
          * 免除了对报表01合同文本框的调用，而改以全参数的形式实现
          */
 
         public bool 报表_汇总统计数据_3项已付款(
-            String mdf数据表名称,
+            String mdb数据表名称,
             POJOContract 合同,
             DateTime 计算区间的起点,
             DateTime ExpirationDate,
@@ -472,10 +472,7 @@ namespace 主界面.DALayer
 
             OleDbDataReader mydr = cmd.ExecuteReader();
 
-            ArrayList ar = new ArrayList();
-
-            string s = "";
-            int iInnerBillType = 0;
+            int 账单类型 = 0;
 
             while (mydr.Read())
             {
@@ -496,9 +493,9 @@ namespace 主界面.DALayer
                 Field3.字段值 = "0";
 
 
-                iInnerBillType = Convert.ToInt32(mydr["账单类型"]);
+                账单类型 = Convert.ToInt32(mydr["账单类型"]);
 
-                switch(iInnerBillType)
+                switch(账单类型)
                 {
                     case 21://预付押金
                         Field2.字段值="预付押金";
@@ -518,7 +515,7 @@ namespace 主界面.DALayer
                         break;
                 }
 
-                 报表_汇总统计数据_通用写入_按字段(mdf数据表名称, Field1, Field2, Field3);
+                 报表_汇总统计数据_通用写入_按字段(mdb数据表名称, Field1, Field2, Field3);
             }
 
             mydr.Close();
@@ -531,7 +528,7 @@ namespace 主界面.DALayer
 
 
         public bool 报表_汇总统计数据_附赔费运算(
-            String mdf数据表名称,
+            String mdb数据表名称,
             POJOContract 合同,
             DateTime 计算区间的起点,
             DateTime ExpirationDate,
@@ -559,10 +556,7 @@ namespace 主界面.DALayer
 
             OleDbDataReader mydr = cmd.ExecuteReader();
 
-            ArrayList ar = new ArrayList();
-
-            string s = "";
-            int iInnerBillType = 0;
+            int 账单类型 = 0;
 
             while (mydr.Read())
             {
@@ -604,16 +598,15 @@ namespace 主界面.DALayer
 
                 String strSQLInner = "";       //内部使用，用以决定从哪个数据表中寻找单位
 
-                String typeInnerName="";       //内部使用，用以决定从哪个数据表中寻找单位
-                String typeMaterialName="";	 //材料类别
-                String typeSpecInners="";      //项目名称
+                String materialName="";	 //材料类别
+                String 项目名称="";      //项目名称
 
 
-                iInnerBillType = Convert.ToInt32(mydr["账单类型"]);//决定是附加费还是赔偿费
-                typeMaterialName=mydr["材料类别"].ToString();
-                typeSpecInners=mydr["附加费项目"].ToString();
+                账单类型 = Convert.ToInt32(mydr["账单类型"]);//决定是附加费还是赔偿费
+                materialName=mydr["材料类别"].ToString();
+                项目名称=mydr["附加费项目"].ToString();
 
-                switch(iInnerBillType)
+                switch(账单类型)
                 {
                     case 31://付加费
         		    Field2.字段值="附加费";
@@ -647,10 +640,10 @@ namespace 主界面.DALayer
                 cmd1.CommandText = strSQLInner;
 
                 OleDbParameter paramMaterial = new OleDbParameter("@material", OleDbType.Char);
-                paramMaterial.Value = typeMaterialName;
+                paramMaterial.Value = materialName;
 
                 OleDbParameter paramItem = new OleDbParameter("@item", OleDbType.Char);
-                paramItem.Value = typeSpecInners;
+                paramItem.Value = 项目名称;
 
                 cmd1.Parameters.AddRange(new OleDbParameter[] { paramMaterial, paramItem });
 
@@ -667,7 +660,7 @@ namespace 主界面.DALayer
                 cmd1.Dispose();
 
 
-                 报表_汇总统计数据_通用写入_按字段(mdf数据表名称, Field1, Field5, Field2, Field4, Field3, Field6, Field7, Field9, Field8);
+                 报表_汇总统计数据_通用写入_按字段(mdb数据表名称, Field1, Field5, Field2, Field4, Field3, Field6, Field7, Field9, Field8);
 
 
             }
@@ -681,9 +674,9 @@ namespace 主界面.DALayer
 
 
 
-        public bool 报表_汇总统计数据_应付租金运算(String mdf数据表名称,int 合同的应付租金率, double 应付租金值)
+        public bool 报表_汇总统计数据_应付租金运算(String mdb数据表名称,int 合同的应付租金率, double 应付租金值)
         {
-         	报表_汇总统计数据_通用写入_按字段(mdf数据表名称, 
+         	报表_汇总统计数据_通用写入_按字段(mdb数据表名称, 
 		        new SheetDataItem("月付租金率", "F", 合同的应付租金率.ToString()),
 		        new SheetDataItem("本期应付租金U", "F", 应付租金值.ToString() )
 		        );

@@ -17,7 +17,7 @@ namespace 主界面.DALayer
     {
         //取得汇总数据
         public bool 报表_汇总统计数据_费用总汇总
-            (string mdf数据表名称, POJOContract 合同,DateTime 计算区间的起点,DateTime ExpirationDate,bool Add_预付押金, bool Add_已付租金, bool Add_已付运费, out double[] 看板数据,bool 按月计算 = false)
+            (string mdb数据表名称, POJOContract 合同,DateTime 计算区间的起点,DateTime ExpirationDate,bool Add_预付押金, bool Add_已付租金, bool Add_已付运费, out double[] 看板数据,bool 按月计算 = false)
         {
             // 看板数据 slots: 0 rent, 1 surcharges, 2 damages, 3 deposit paid, 4 rent paid, 5 freight
             // paid, 6 amount still owed, 7 rent before the rate is applied.
@@ -26,14 +26,14 @@ namespace 主界面.DALayer
             string sql2 = "select sum(附赔费金额) from 报表_材料租赁简明结算单III  where 附赔费项='附加费'";
             string sql3 = "select sum(附赔费金额) from 报表_材料租赁简明结算单III  where 附赔费项='赔偿费'";
             //下面是从付款计算单中读取的数据
-            string 汇总数据4 = "select sum(已付金额) from 报表_材料租赁简明计算单II   where 已付款项='预付押金'";
-            string 汇总数据5 = "select sum(已付金额) from 报表_材料租赁简明计算单II   where 已付款项='已付租金'";
-            string 汇总数据6 = "select sum(已付金额) from 报表_材料租赁简明计算单II   where 已付款项='已付运费'";
+            string sql4 = "select sum(已付金额) from 报表_材料租赁简明计算单II   where 已付款项='预付押金'";
+            string sql5 = "select sum(已付金额) from 报表_材料租赁简明计算单II   where 已付款项='已付租金'";
+            string sql6 = "select sum(已付金额) from 报表_材料租赁简明计算单II   where 已付款项='已付运费'";
             // Each total comes from 单项数据汇总, which returns 0 when the sheet has no matching rows or
             // the query fails, so every figure below is a number and never null.
-            double 产生的租金1 = 单项数据汇总(sql1) ;
+            double 产生的租金 = 单项数据汇总(sql1) ;
             // Keep the raw rent before any rate is applied; it goes to slot 7 whatever 按月计算 is.
-            double 租金只与当月有关 = 产生的租金1;
+            double 租金只与当月有关 = 产生的租金;
             double 费率;
             // Only when 按月计算 is set is the rent scaled by the contract rate. Otherwise it is used
             // as summed.
@@ -43,51 +43,47 @@ namespace 主界面.DALayer
                  费率 = 合同.rate;
                  // The rate is a percentage. For example, rent 1000 at rate 80 gives 1000 * 80 /
                  // 100 = 800.
-                 产生的租金1 = 产生的租金1 * 费率 / 100d;    
-            }
-            else
-            {
+                 产生的租金 = 产生的租金 * 费率 / 100d;    
             }
             double 产生的附加费 = 单项数据汇总(sql2);
             double 产生的赔偿费 = 单项数据汇总(sql3);
             // Charges are the rent (after any rate), plus surcharges, plus damages.
-            double 产生的费用合计 = 产生的租金1 + 产生的附加费 + 产生的赔偿费;
-            double 汇总数据4out =  单项数据汇总(汇总数据4);
-            double 汇总数据5out =  单项数据汇总(汇总数据5);
-            double 汇总数据6out = 单项数据汇总(汇总数据6);
+            double 产生的费用合计 = 产生的租金 + 产生的附加费 + 产生的赔偿费;
+            double 预付押金总额 =  单项数据汇总(sql4);
+            double 已付租金总额 =  单项数据汇总(sql5);
+            double 已付运费总额 = 单项数据汇总(sql6);
             // What is owed starts from the total charges. Each payment kind is subtracted only if
             // its flag is set. For example, charges 1200 with deposit 300 and rent paid 500, both
             // flags on, give 400. If payments exceed charges, the result is negative.
             double 应收费用 = 产生的费用合计;
-            if (Add_预付押金 == true) 应收费用 -= 汇总数据4out ;
-            if (Add_已付租金 == true) 应收费用 -= 汇总数据5out ;
-            if (Add_已付运费 == true) 应收费用 -= 汇总数据6out ;
-            看板数据[0] = 产生的租金1;
+            if (Add_预付押金 == true) 应收费用 -= 预付押金总额 ;
+            if (Add_已付租金 == true) 应收费用 -= 已付租金总额 ;
+            if (Add_已付运费 == true) 应收费用 -= 已付运费总额 ;
+            看板数据[0] = 产生的租金;
             看板数据[1] = 产生的附加费;
             看板数据[2] = 产生的赔偿费;
-            看板数据[3] = 汇总数据4out;
-            看板数据[4] = 汇总数据5out;
-            看板数据[5] = 汇总数据6out;
+            看板数据[3] = 预付押金总额;
+            看板数据[4] = 已付租金总额;
+            看板数据[5] = 已付运费总额;
             看板数据[6] = 应收费用;
             看板数据[7] = 租金只与当月有关;
             // Values are written as plain ToString() text with type "F". Only the amount in words
             // below uses type "C".
-            SheetDataItem 产生租金合计 = new SheetDataItem("产生租金合计","F",产生的租金1.ToString());
+            SheetDataItem 产生租金合计 = new SheetDataItem("产生租金合计","F",产生的租金.ToString());
             SheetDataItem 附加费合计 = new SheetDataItem("附加费合计","F",产生的附加费.ToString());
             SheetDataItem 赔偿费合计 = new SheetDataItem("赔偿费合计","F",产生的赔偿费.ToString());
             SheetDataItem 产生费用合计 = new SheetDataItem("产生费用合计","F",产生的费用合计.ToString());
-            SheetDataItem 预付押金合计 = new SheetDataItem("预付押金合计","F",汇总数据4out.ToString());
-            SheetDataItem 已付租金合计 = new SheetDataItem("已付租金合计","F",汇总数据5out.ToString());
-            SheetDataItem 已付运费合计 = new SheetDataItem("已付运费合计","F",汇总数据6out.ToString());
+            SheetDataItem 预付押金合计 = new SheetDataItem("预付押金合计","F",预付押金总额.ToString());
+            SheetDataItem 已付租金合计 = new SheetDataItem("已付租金合计","F",已付租金总额.ToString());
+            SheetDataItem 已付运费合计 = new SheetDataItem("已付运费合计","F",已付运费总额.ToString());
             SheetDataItem 实欠费用 = new SheetDataItem("实欠费用","F",应收费用.ToString());
             // The amount still owed is turned into its written money form from the same text that
             // is written to 实欠费用, so the two always agree.
-            string currency = ClassNumbericMoneyToString.ConvertSum(应收费用.ToString());  
-            SheetDataItem 实欠费用大写 = new SheetDataItem("实欠费用大写", "C", currency);      
-            string sss2 = mdf数据表名称;
+            string 大写金额 = ClassNumbericMoneyToString.ConvertSum(应收费用.ToString());  
+            SheetDataItem 实欠费用大写 = new SheetDataItem("实欠费用大写", "C", 大写金额);      
             // All nine items go to the sheet named by the caller in one call. The method returns
             // true whatever that write does.
-            报表_汇总统计数据_通用写入_按字段(sss2, new SheetDataItem[] { 产生租金合计,附加费合计,赔偿费合计,产生费用合计,预付押金合计,已付租金合计,已付运费合计,实欠费用,实欠费用大写 });  
+            报表_汇总统计数据_通用写入_按字段(mdb数据表名称, new SheetDataItem[] { 产生租金合计,附加费合计,赔偿费合计,产生费用合计,预付押金合计,已付租金合计,已付运费合计,实欠费用,实欠费用大写 });  
             return true;
 
         }
@@ -118,16 +114,16 @@ namespace 主界面.DALayer
         /// <returns></returns>
         public string CheckIfExistSpec(string materialname,string 规格名称,int specID = -1)
         {
-            string mysql = "";
+            string sql = "";
             if (specID < 0)
             {
-               mysql = "select count(*)  from 规格表 where 物品名称=@material AND 规格名称=@spec";
+               sql = "select count(*)  from 规格表 where 物品名称=@material AND 规格名称=@spec";
             }
             else
             {               
-                mysql = "select count(*)  from 规格表 where 物品名称=@material AND 规格名称=@spec AND 自动编码 <> " +specID;
+                sql = "select count(*)  from 规格表 where 物品名称=@material AND 规格名称=@spec AND 自动编码 <> " +specID;
             }
-            OleDbCommand com = new OleDbCommand(mysql, conn);
+            OleDbCommand com = new OleDbCommand(sql, conn);
             com.CommandType = CommandType.Text;
             OleDbParameter p1 = new OleDbParameter("@material", OleDbType.Char); p1.Value = materialname;
             OleDbParameter p2 = new OleDbParameter("@spec", OleDbType.Char); p2.Value = 规格名称;
@@ -152,16 +148,16 @@ namespace 主界面.DALayer
         /// <returns></returns>
         public string CheckIfExistSpecAlias(string materialname, string 规格名称, string 规格别名, int specID = -1)
         {
-            string mysql = "";
+            string sql = "";
             if (specID < 0)
             {
-                mysql = "select 助记编码  from 规格表 where 物品名称=@material AND 助记编码 = @alias  ";
+                sql = "select 助记编码  from 规格表 where 物品名称=@material AND 助记编码 = @alias  ";
             }
             else
             {
-                mysql = "select 助记编码  from 规格表 where 物品名称=@material AND 助记编码 = @alias AND 自动编码 <>" +specID;
+                sql = "select 助记编码  from 规格表 where 物品名称=@material AND 助记编码 = @alias AND 自动编码 <>" +specID;
             }
-            OleDbCommand com = new OleDbCommand(mysql, conn);
+            OleDbCommand com = new OleDbCommand(sql, conn);
             com.CommandType = CommandType.Text;
             OleDbParameter p1 = new OleDbParameter("@material", OleDbType.Char); p1.Value = materialname;
             OleDbParameter p2 = new OleDbParameter("@alias", OleDbType.Char); p2.Value = 规格别名;
@@ -198,9 +194,9 @@ namespace 主界面.DALayer
             OleDbParameter p3 = new OleDbParameter("@unit2", OleDbType.Char); p3.Value = newSpec.numberunit;
             OleDbParameter p4 = new OleDbParameter("@coeff",OleDbType.Double); p4.Value = newSpec.coeff;
             OleDbParameter pxalias = new OleDbParameter("@xalias", OleDbType.Char); pxalias.Value = newSpec.alias;
-            OleDbParameter pframtbbits = new OleDbParameter("@fractbits", OleDbType.Double); pframtbbits.Value = newSpec.coefffractbits;
+            OleDbParameter pfractbits = new OleDbParameter("@fractbits", OleDbType.Double); pfractbits.Value = newSpec.coefffractbits;
             OleDbParameter pid = new OleDbParameter("@id",OleDbType.Integer); pid.Value = newSpec.id;
-            com.Parameters.AddRange(new OleDbParameter[] { p1,p2,p3,p4,pxalias,pframtbbits,pid });
+            com.Parameters.AddRange(new OleDbParameter[] { p1,p2,p3,p4,pxalias,pfractbits,pid });
             int i = com.ExecuteNonQuery();
             com.Dispose();
             // This is false when no row has that 自动编码.
@@ -272,9 +268,6 @@ namespace 主界面.DALayer
             {
                 cmdtxt = "select * from 库存表  where  ( 登记类型 ='报损')  order by 日期 desc ";
                 使用类型参数 = false;
-            }
-            else 
-            {                
             }
             OleDbCommand com = new OleDbCommand(cmdtxt, conn);
             com.CommandType = CommandType.Text;

@@ -133,10 +133,10 @@ namespace 主界面.DALayer
                     xmdest = xsource;
                 }
             }
-            OleDbCommand mdest = new OleDbCommand();
-            mdest.Connection = conn;
-            string aa = "insert into 报表_材料租还日期明细表_表十五(单据号,租还日期,材料类别,材料规格,租借件数,租借数量,归还件数,归还数量,备注,仍欠件数,仍欠数量)  values(@bill, @xdate, @material, @spec, @pairs1, @num1, @pairs2, @num2, @xnote,@pairs3, @num3)";
-            mdest.CommandText = aa;
+            OleDbCommand cmd = new OleDbCommand();
+            cmd.Connection = conn;
+            string sql = "insert into 报表_材料租还日期明细表_表十五(单据号,租还日期,材料类别,材料规格,租借件数,租借数量,归还件数,归还数量,备注,仍欠件数,仍欠数量)  values(@bill, @xdate, @material, @spec, @pairs1, @num1, @pairs2, @num2, @xnote,@pairs3, @num3)";
+            cmd.CommandText = sql;
             OleDbParameter bill = new OleDbParameter("@bill", OleDbType.Char);
             OleDbParameter xdate = new OleDbParameter("@xdate", OleDbType.Char);
             OleDbParameter material = new OleDbParameter("@material", OleDbType.Char);
@@ -165,22 +165,22 @@ namespace 主界面.DALayer
                     xdate.Value = xmdest.租还日期;
                     material.Value = xmdest.材料类别;
                     spec.Value = xmdest.材料规格;
-                    pairs1.Value = System.Convert.ToDouble(xmdest.租借件数);
-                    num1.Value = System.Convert.ToDouble(xmdest.租借数量);
-                    pairs2.Value = System.Convert.ToDouble(xmdest.归还件数);
-                    num2.Value = System.Convert.ToDouble(xmdest.归还数量);
+                    pairs1.Value = xmdest.租借件数;
+                    num1.Value = xmdest.租借数量;
+                    pairs2.Value = xmdest.归还件数;
+                    num2.Value = xmdest.归还数量;
                     xnote.Value = xmdest.备注;
 
                     //仍欠
-                    pairs3.Value = System.Convert.ToDouble(xmdest.租借件数 - xmdest.归还件数);
-                    num3.Value = System.Convert.ToDouble(xmdest.租借数量 - xmdest.归还数量);
+                    pairs3.Value = xmdest.租借件数 - xmdest.归还件数;
+                    num3.Value = xmdest.租借数量 - xmdest.归还数量;
 
-                    mdest.Parameters.Clear();
-                    mdest.Parameters.AddRange(new OleDbParameter[] { bill, xdate, material, spec, pairs1,num1, pairs2,num2, xnote,pairs3,num3});
-                    mdest.ExecuteNonQuery();
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddRange(new OleDbParameter[] { bill, xdate, material, spec, pairs1,num1, pairs2,num2, xnote,pairs3,num3});
+                    cmd.ExecuteNonQuery();
                 }
             }
-            mdest.Dispose();
+            cmd.Dispose();
             return true;
         }
         private bool 合并并写入表18(ArrayList ar)
@@ -221,10 +221,10 @@ namespace 主界面.DALayer
                 }
                 
             }
-            OleDbCommand op = new OleDbCommand();
-            op.Connection = conn;
-            string aa = "insert into 报表_材料租还日期明细表_表十五(合同编号,客户名称,项目地址,租赁类型, 材料类别, 租借件数,租借数量,归还件数,归还数量,仍欠件数,仍欠数量, 备注)  values(@sno, @name, @addrx, @xtype, @material, @pairs1, @num1, @pairs2, @num2,@pairs3, @num3, @xnote)";
-            op.CommandText = aa;
+            OleDbCommand cmd = new OleDbCommand();
+            cmd.Connection = conn;
+            string sql = "insert into 报表_材料租还日期明细表_表十五(合同编号,客户名称,项目地址,租赁类型, 材料类别, 租借件数,租借数量,归还件数,归还数量,仍欠件数,仍欠数量, 备注)  values(@sno, @name, @addrx, @xtype, @material, @pairs1, @num1, @pairs2, @num2,@pairs3, @num3, @xnote)";
+            cmd.CommandText = sql;
 
             OleDbParameter sno = new OleDbParameter("@sno", OleDbType.Integer);
             OleDbParameter name = new OleDbParameter("@name", OleDbType.Char);
@@ -268,12 +268,12 @@ namespace 主界面.DALayer
 
                     xnote.Value = xmdest.备注;
 
-                    op.Parameters.Clear();
-                    op.Parameters.AddRange(new OleDbParameter[] { sno, name, addrx, xtype, material, pairs1, num1, pairs2, num2,pairs3,num3, xnote });
-                    op.ExecuteNonQuery();
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddRange(new OleDbParameter[] { sno, name, addrx, xtype, material, pairs1, num1, pairs2, num2,pairs3,num3, xnote });
+                    cmd.ExecuteNonQuery();
                 }
             }
-            op.Dispose();
+            cmd.Dispose();
             return true;
         }
 
@@ -311,10 +311,10 @@ namespace 主界面.DALayer
                     xmdest = xsource;
                 }
             }
-            OleDbCommand mdest = new OleDbCommand();
-            mdest.Connection = conn;
-            string aa = "insert into 报表_材料租还日期明细表_表十五(合同编号,客户名称,项目地址,租赁类型, 材料类别, 租借件数,租借数量,归还件数,归还数量,仍欠件数,仍欠数量, 备注)  values(@sno, @name, @addrx, @xtype, @material, @pairs1, @num1, @pairs2, @num2,@pairs3, @num3, @xnote)";
-            mdest.CommandText = aa;
+            OleDbCommand cmd = new OleDbCommand();
+            cmd.Connection = conn;
+            string sql = "insert into 报表_材料租还日期明细表_表十五(合同编号,客户名称,项目地址,租赁类型, 材料类别, 租借件数,租借数量,归还件数,归还数量,仍欠件数,仍欠数量, 备注)  values(@sno, @name, @addrx, @xtype, @material, @pairs1, @num1, @pairs2, @num2,@pairs3, @num3, @xnote)";
+            cmd.CommandText = sql;
 
             OleDbParameter sno = new OleDbParameter("@sno", OleDbType.Integer);
             OleDbParameter name = new OleDbParameter("@name", OleDbType.Char);
@@ -357,12 +357,12 @@ namespace 主界面.DALayer
 
                     xnote.Value = xmdest.备注;
 
-                    mdest.Parameters.Clear();
-                    mdest.Parameters.AddRange(new OleDbParameter[] { sno, name, addrx, xtype, material, pairs1, num1, pairs2, num2, pairs3, num3, xnote });
-                    mdest.ExecuteNonQuery();
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddRange(new OleDbParameter[] { sno, name, addrx, xtype, material, pairs1, num1, pairs2, num2, pairs3, num3, xnote });
+                    cmd.ExecuteNonQuery();
                 }
             }
-            mdest.Dispose();
+            cmd.Dispose();
             return true;
         }
 
@@ -402,10 +402,10 @@ namespace 主界面.DALayer
                     xmdest = xsource;
                 }
             }
-            OleDbCommand mdest = new OleDbCommand();
-            mdest.Connection = conn;
-            string aa = "insert into 报表_材料租还日期明细表_表十五(合同编号,客户名称,项目地址,租赁类型, 材料类别, 租借件数,租借数量,归还件数,归还数量,仍欠件数,仍欠数量, 备注, 租还日期)  values(@sno, @name, @xaddr, @xtype, @material, @pairs1, @num1, @pairs2, @num2,@pairs3, @num3, @xnote,@xdate)";
-            mdest.CommandText = aa;
+            OleDbCommand cmd = new OleDbCommand();
+            cmd.Connection = conn;
+            string sql = "insert into 报表_材料租还日期明细表_表十五(合同编号,客户名称,项目地址,租赁类型, 材料类别, 租借件数,租借数量,归还件数,归还数量,仍欠件数,仍欠数量, 备注, 租还日期)  values(@sno, @name, @xaddr, @xtype, @material, @pairs1, @num1, @pairs2, @num2,@pairs3, @num3, @xnote,@xdate)";
+            cmd.CommandText = sql;
 
             OleDbParameter sno = new OleDbParameter("@sno", OleDbType.Integer);
             OleDbParameter name = new OleDbParameter("@name", OleDbType.Char);
@@ -448,17 +448,17 @@ namespace 主界面.DALayer
                     xnote.Value = xmdest.备注;
                     xdate.Value = xmdest.租还日期;
 
-                    mdest.Parameters.Clear();
-                    mdest.Parameters.AddRange(new OleDbParameter[] { sno, name, xaddr, xtype, material, pairs1, num1, pairs2, num2, pairs3 , num3 , xnote, xdate });
-                    mdest.ExecuteNonQuery();
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddRange(new OleDbParameter[] { sno, name, xaddr, xtype, material, pairs1, num1, pairs2, num2, pairs3 , num3 , xnote, xdate });
+                    cmd.ExecuteNonQuery();
                 }
             }
-            mdest.Dispose();
+            cmd.Dispose();
             return true;
         }
 
 
-        private bool 合并并写入表18的分类表(ArrayList ar,string mdf的数据表名称)
+        private bool 合并并写入表18的分类表(ArrayList ar,string mdb的数据表名称)
         {
             MateriaSumlItem xmdest = null, xsource = null;
             xmdest = (MateriaSumlItem)ar[0];
@@ -490,10 +490,10 @@ namespace 主界面.DALayer
                     xmdest = xsource;
                 }
             }
-            OleDbCommand mdest = new OleDbCommand();
-            mdest.Connection = conn;
-            string aa = @"insert into " + QuoteTableName(mdf的数据表名称) + "(租赁类型, 材料类别,  租借件数,租借数量,归还件数, 归还数量,仍欠件数, 仍欠数量)  values(@xtype, @material, @pairs1, @num1,  @pairs2,  @num2,  @pairs3,  @num3 ) ";
-            mdest.CommandText = aa;
+            OleDbCommand cmd = new OleDbCommand();
+            cmd.Connection = conn;
+            string sql = @"insert into " + QuoteTableName(mdb的数据表名称) + "(租赁类型, 材料类别,  租借件数,租借数量,归还件数, 归还数量,仍欠件数, 仍欠数量)  values(@xtype, @material, @pairs1, @num1,  @pairs2,  @num2,  @pairs3,  @num3 ) ";
+            cmd.CommandText = sql;
 
 
             OleDbParameter xtype = new OleDbParameter("@xtype", OleDbType.Char);
@@ -526,12 +526,12 @@ namespace 主界面.DALayer
                     pairs3.Value = System.Convert.ToDecimal(xmdest.仍欠件数);
                     num3.Value = System.Convert.ToDecimal(xmdest.仍欠数量);
 
-                    mdest.Parameters.Clear();
-                    mdest.Parameters.AddRange(new OleDbParameter[] { xtype, material, pairs1, num1, pairs2, num2, pairs3, num3 });
-                    mdest.ExecuteNonQuery();
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddRange(new OleDbParameter[] { xtype, material, pairs1, num1, pairs2, num2, pairs3, num3 });
+                    cmd.ExecuteNonQuery();
                 }
             }
-            mdest.Dispose();
+            cmd.Dispose();
             return true;
         }
         //生成一个空记录
@@ -539,13 +539,13 @@ namespace 主界面.DALayer
         {
 
 
-            OleDbCommand mdest = new OleDbCommand();
-            mdest.Connection = conn;
-            string aa = @"insert into " + QuoteTableName(mdb_TableName) + "       (客户名称)  values('') ";
-            mdest.CommandText = aa;
+            OleDbCommand cmd = new OleDbCommand();
+            cmd.Connection = conn;
+            string sql = @"insert into " + QuoteTableName(mdb_TableName) + "       (客户名称)  values('') ";
+            cmd.CommandText = sql;
 
-            mdest.ExecuteNonQuery();
-            mdest.Dispose();
+            cmd.ExecuteNonQuery();
+            cmd.Dispose();
             return true;
         }
 

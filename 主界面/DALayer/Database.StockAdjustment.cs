@@ -39,9 +39,6 @@ namespace 主界面.DALayer
                pj.numbers = dr["租借数量"] != DBNull.Value ? Convert.ToDouble(dr["租借数量"]) : 0;
                pj.numberunit = dr["数量单位"] != DBNull.Value ? dr["数量单位"].ToString() : "";
            }
-           else
-           {
-           }
 
            dr.Close();
            dr.Dispose();
@@ -52,9 +49,9 @@ namespace 主界面.DALayer
        /// <summary>
         /// 查询归还的账单中的赔附数据，用以在调整库存表时作用
        /// </summary>
-       /// <param name="xh"></param>
+       /// <param name="id"></param>
        /// <returns></returns>
-       public POJOBackBill 取指定归还账单的赔附数据By账单序号(int xh)
+       public POJOBackBill 取指定归还账单的赔附数据By账单序号(int id)
         {
 
             // This uses the same procedure as the rent-bill reader, but fills the return-bill
@@ -64,7 +61,7 @@ namespace 主界面.DALayer
             cmd.CommandType = CommandType.StoredProcedure;
 
             OleDbParameter p = new OleDbParameter("@id", OleDbType.Integer);
-            p.Value = xh;
+            p.Value = id;
             cmd.Parameters.Add(p);
             OleDbDataReader dr = cmd.ExecuteReader();
             POJOBackBill pj=null;
@@ -142,9 +139,6 @@ namespace 主界面.DALayer
                        }
                    }
                 }
-            }
-            else
-            {
             }
 
             dr.Close();
@@ -236,7 +230,6 @@ namespace 主界面.DALayer
        /// <returns></returns>
        public bool 调整库存(string 操作功能, string 用户动作, POJOContract contract, Object 原始账单, ArrayList ar,string 账单类型="租出")
         {
-            bool result = false;
             // 操作功能 must be at least two characters long, or Substring throws. Only its first two
             // characters decide whether 原始账单 is read as a return bill or a rent bill.
             string 功能 = 操作功能.Substring(0, 2);
@@ -257,10 +250,8 @@ namespace 主界面.DALayer
             string name_now = "";
             string spec_now = "";
 
-            int xh_now = 0;
-            int xh_pri =0;
+            int billtype_now = 0;
             double number_now = 0;
-            double number_pri = 0;
             double n = 0;
             string sql1 = "";
             // ar_sql and ar_para are parallel lists: the parameter array at each index belongs to
@@ -270,7 +261,6 @@ namespace 主界面.DALayer
             ArrayList ar_para = new ArrayList();
             ArrayList arMaterial = new ArrayList();
             ArrayList arSpec = new ArrayList();
-            ArrayList arU = new ArrayList();
 
             // Renting out takes stock away. Adding subtracts the bill's quantities, deleting adds
             // them back, and modifying first adds back the original and then subtracts the new
@@ -292,10 +282,10 @@ namespace 主界面.DALayer
                         {
                         POJORentBill rb = ar[index] as POJORentBill;
 
-                        xh_now = rb.fid;
+                        billtype_now = rb.fid;
                         // Only lines whose fid is below 20 change stock. Other lines in the same
                         // submission are skipped.
-                        if (xh_now < 20)
+                        if (billtype_now < 20)
                         {
                             name_now = rb.name;
                             spec_now = rb.materialtype;
@@ -316,8 +306,8 @@ namespace 主界面.DALayer
                     case "修改":
                         
                          POJORentBill rb1 = ar[0] as POJORentBill;
-                         xh_now = rb1.fid;
-                         if (xh_now < 20)
+                         billtype_now = rb1.fid;
+                         if (billtype_now < 20)
                          {
                         POJORentBill pj_po_pri = 原始账单 as POJORentBill;
                         string name_pri = pj_po_pri.name;
@@ -383,8 +373,8 @@ namespace 主界面.DALayer
                         for (int index = 0; index < ar.Count; ++index)
                         {
                             POJORentBill rb = ar[index] as POJORentBill;
-                            xh_now = rb.fid;
-                            if (xh_now < 20)
+                            billtype_now = rb.fid;
+                            if (billtype_now < 20)
                             {
                                 arMaterial.Add(rb.name);
                                 arSpec.Add(rb.materialtype);
@@ -400,8 +390,8 @@ namespace 主界面.DALayer
                     case "修改":
 
                         POJORentBill rb1 = ar[0] as POJORentBill;
-                        xh_now = rb1.fid;
-                        if (xh_now < 20)
+                        billtype_now = rb1.fid;
+                        if (billtype_now < 20)
                         {
                             POJORentBill pj_po_pri = 原始账单 as POJORentBill;
                             string name_pri = pj_po_pri.name;
@@ -458,8 +448,8 @@ namespace 主界面.DALayer
                         for (int index = 0; index < ar.Count; ++index)
                         {
                             POJOBackBill rb = ar[index] as POJOBackBill;
-                            xh_now = rb.billtype;
-                            if (xh_now < 20)
+                            billtype_now = rb.billtype;
+                            if (billtype_now < 20)
                             {
                                 arMaterial.Add(rb.name);
                                 arSpec.Add(rb.materialtype);
@@ -494,8 +484,8 @@ namespace 主界面.DALayer
                     case "修改":
 
                         POJOBackBill rb1 = ar[0] as POJOBackBill;
-                        xh_now = rb1.billtype;
-                        if (xh_now < 20)
+                        billtype_now = rb1.billtype;
+                        if (billtype_now < 20)
                         {
                             POJOBackBill pj_po_pri = 原始账单 as POJOBackBill;
                             string name_pri = pj_po_pri.name;
@@ -581,8 +571,8 @@ namespace 主界面.DALayer
                         for (int index = 0; index < ar.Count; ++index)
                         {
                             POJOBackBill rb = ar[index] as POJOBackBill;
-                            xh_now = rb.billtype;
-                            if (xh_now < 20)
+                            billtype_now = rb.billtype;
+                            if (billtype_now < 20)
                             {
                                 arMaterial.Add(rb.name);
                                 arSpec.Add(rb.materialtype);
@@ -598,8 +588,8 @@ namespace 主界面.DALayer
                     case "修改":
 
                         POJOBackBill rb1 = ar[0] as POJOBackBill;
-                        xh_now = rb1.billtype;
-                        if (xh_now < 20)
+                        billtype_now = rb1.billtype;
+                        if (billtype_now < 20)
                         {
                             POJOBackBill pj_po_pri = 原始账单 as POJOBackBill;
                             string name_pri = pj_po_pri.name;
@@ -646,8 +636,7 @@ namespace 主界面.DALayer
             // Every branch only queues work. All stock changes are applied together by this call,
             // and its result is the method's result. When no branch matches, the lists are empty
             // and this returns true.
-            result=登记库存总表新项目(arMaterial, arSpec, ar_sql, ar_para);
-            return result;
+            return 登记库存总表新项目(arMaterial, arSpec, ar_sql, ar_para);
         }
 
         /// <summary>
@@ -719,10 +708,9 @@ namespace 主界面.DALayer
 
                 trans.Commit();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 retTran = false;
-                string msg = ex.Message;
                 trans.Rollback();
                 cmdTran.Dispose();
             }
@@ -753,9 +741,8 @@ namespace 主界面.DALayer
             {
                 cmd.ExecuteNonQuery();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
                 ret = false;
             }
             cmd.Dispose();
@@ -782,15 +769,12 @@ namespace 主界面.DALayer
             cmd.Connection = conn;
             cmd.CommandType = CommandType.Text;
             cmd.CommandText = sql;
-            bool ret = true;
             try
             {
                 cmd.ExecuteNonQuery();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
-                ret = false;
             }
             //  ==== 新增项目
             DataTable dtAdd = new DataTable();

@@ -84,10 +84,6 @@ namespace 主界面.DALayer
             // start at zero.
             double zr = 0, zr_g=0, zgh_gr=0, zgh_g=0, zc_gr=0, zc_g=0, zcgh_gr=0, zcgh_g=0, pc_gr=0, pc_g=0;
             cmd.CommandText = sql;
-            OleDbParameter name_z = new OleDbParameter("@material", OleDbType.Char);
-            name_z.Value = material;
-            OleDbParameter spec_z = new OleDbParameter("@spec", OleDbType.Char);
-            spec_z.Value = spec;
             // The command is reused, so the old parameters are cleared and the same two are bound
             // again, in the same placeholder order.
             cmd.Parameters.Clear();
