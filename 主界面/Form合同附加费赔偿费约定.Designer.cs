@@ -102,7 +102,7 @@ namespace 主界面
             this.tsBtnSave.Text = "  保存  ";
             this.tsBtnSave.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
             this.tsBtnSave.ToolTipText = "  保存  ";
-            this.tsBtnSave.Click += new System.EventHandler(this.toolStripButton4_Click);
+            this.tsBtnSave.Click += new System.EventHandler(this.tsBtnSave_Click);
             // 
             // tsBtnCancel
             // 
@@ -335,12 +335,12 @@ namespace 主界面
             {
                 nrow = DGrid.Rows.Add();
 
-                DGrid[1, nrow].Value = (object)feeitem.feetype;
-                DGrid[2, nrow].Value = (object)feeitem.name;
+                DGrid[1, nrow].Value = feeitem.feetype;
+                DGrid[2, nrow].Value = feeitem.name;
                 Reload项目名称(feeitem.feetype, feeitem.name, nrow, 3);
-                DGrid[3, nrow].Value = (object)feeitem.project;
-                DGrid[5, nrow].Value = (object)feeitem.feeunit;
-                DGrid[4, nrow].Value = (object)feeitem.priceunit;
+                DGrid[3, nrow].Value = feeitem.project;
+                DGrid[5, nrow].Value = feeitem.feeunit;
+                DGrid[4, nrow].Value = feeitem.priceunit;
             }
 
             DGrid.Enabled = true;

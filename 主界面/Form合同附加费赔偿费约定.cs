@@ -20,7 +20,7 @@ namespace 主界面
 
         }
 
-        private void toolStripButton4_Click(object sender, EventArgs e)
+        private void tsBtnSave_Click(object sender, EventArgs e)
         {
             int rowCount = DGrid.Rows.Count;
 
@@ -117,13 +117,13 @@ namespace 主界面
 
             for (int i = 0; i < arr.Count - 1; i++)
             {
-                主界面.BLEntityClass.POJOContractFees feet1 = arr[i] as 主界面.BLEntityClass.POJOContractFees;
+                主界面.BLEntityClass.POJOContractFees fee1 = arr[i] as 主界面.BLEntityClass.POJOContractFees;
                 for (int idx = i + 1; idx < arr.Count; idx++)
                 {
-                    主界面.BLEntityClass.POJOContractFees feet2 = arr[idx] as 主界面.BLEntityClass.POJOContractFees;
+                    主界面.BLEntityClass.POJOContractFees fee2 = arr[idx] as 主界面.BLEntityClass.POJOContractFees;
                     // This is an ordinal string comparison, and the first matching pair ends the
                     // search.
-                    if (feet1.feetype == feet2.feetype && feet1.name == feet2.name && feet1.project == feet2.project)
+                    if (fee1.feetype == fee2.feetype && fee1.name == fee2.name && fee1.project == fee2.project)
                     {
                         return true;
                     }

@@ -24,7 +24,7 @@ namespace 主界面
         private void Form报表_合同管理_客户资料打印_Load(object sender, EventArgs e)
         {
             // 后台取得查询结果
-            string mysql = @"合同";
+            string tableName = @"合同";
 
             // 加载数据
             reportViewer1.LocalReport.DataSources.Clear();
@@ -33,7 +33,7 @@ namespace 主界面
             string commname1 = "DataSet1";
             // SQLWhereString is passed through as the filter; it must be set before Show, since
             // Load reads it once.
-            DataTable commdt = myDB.GetDataTableBySql(tmpds, mysql,SQLWhereString);
+            DataTable commdt = myDB.GetDataTableBySql(tmpds, tableName,SQLWhereString);
 
             // The name must match the report's "DataSet1" data set, which replaces the designer
             // binding cleared above.

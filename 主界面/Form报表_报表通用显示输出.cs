@@ -132,8 +132,7 @@ namespace 主界面
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
-                MessageBox.Show("报表处理数据时出现错误: " + message);
+                MessageBox.Show("报表处理数据时出现错误: " + ex.Message);
             }
 
             // 事件捆绑

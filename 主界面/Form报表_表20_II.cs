@@ -23,7 +23,7 @@ namespace 主界面
         private void Form报表_表20_II_Load(object sender, EventArgs e)
         {
             // 后台取得查询结果
-            string mysql = @"报表_材料租还日期明细表_表十五";
+            string tableName = @"报表_材料租还日期明细表_表十五";
 
             // 加载数据
             reportViewer1.LocalReport.DataSources.Clear();
@@ -31,7 +31,7 @@ namespace 主界面
             // through myDB, is the only source; myDB must be set before the form loads.
             DataSet tmpds = new DataSet();
             string commname1 = "DataSet1";
-            DataTable commdt = myDB.GetDataTableBySql(tmpds, mysql);
+            DataTable commdt = myDB.GetDataTableBySql(tmpds, tableName);
 
             // The name must match the "DataSet1" data set declared in the report definition, or
             // the report finds no data.

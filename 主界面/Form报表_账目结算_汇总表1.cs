@@ -71,7 +71,6 @@ namespace 主界面
             string sBeginDate = "";
             string sEndDate = "";
 
-            string sUnit = "示例建材租赁公司";
             string sMaker = "";
             string sTel = "";
             
@@ -125,7 +124,6 @@ namespace 主界面
         public void 输出Excel表()
         {
 
-            LocalReport lr = this.reportViewer1.LocalReport;
             string deviceInfo = "<DeviceInfo><SimplePageHeaders>True</SimplePageHeaders></DeviceInfo>";
 
             Warning[] warnings;

@@ -200,29 +200,29 @@ namespace 主界面
             Warning[] warnings;
             string[] streams;
             string mimeType;
-            string fn;
+            string encoding;
             string extension;
-            byte[] bytes = this.reportViewer1.LocalReport.Render("Excel", null, out mimeType,out fn, out extension, out streams, out warnings);
+            byte[] bytes = this.reportViewer1.LocalReport.Render("Excel", null, out mimeType,out encoding, out extension, out streams, out warnings);
 
 
-            string str = Application.StartupPath + "\\Excel输出表";
+            string path = Application.StartupPath + "\\Excel输出表";
 
             // Creates the output folder the first time an export is made.
-            if (!System.IO.Directory.Exists(str))
+            if (!System.IO.Directory.Exists(path))
             {
-                System.IO.Directory.CreateDirectory(str);
+                System.IO.Directory.CreateDirectory(path);
             }
 
             // The file name is fixed, so each export replaces the previous one.
-            string s = Application.StartupPath + "\\Excel输出表\\报表_账目结算汇总表4." + extension;
+            string localName = Application.StartupPath + "\\Excel输出表\\报表_账目结算汇总表4." + extension;
             
             // FileMode.Create truncates an existing file rather than appending to it.
-            System.IO.FileStream stream = new System.IO.FileStream(s, 
+            System.IO.FileStream stream = new System.IO.FileStream(localName, 
                 System.IO.FileMode.Create);
             stream.Write(bytes, 0, bytes.Length);
             stream.Close();
 
-            System.Diagnostics.Process.Start(s);
+            System.Diagnostics.Process.Start(localName);
         }
     }
 }

@@ -125,13 +125,13 @@ namespace 主界面
                 // Header values come only from the first row; the rows are assumed to share one
                 // customer and period.
                 DataRow dr1 = dt.Rows[0];
-                if (!(dr1["客户名称"] == DBNull.Value)) 客户名称 = dr1["客户名称"].ToString();
-                if (!(dr1["租赁类型"] == DBNull.Value)) 租赁类型 = dr1["租赁类型"].ToString();
-                if (!(dr1["项目地址"] == DBNull.Value)) 项目地址 = dr1["项目地址"].ToString();
+                if (dr1["客户名称"] != DBNull.Value) 客户名称 = dr1["客户名称"].ToString();
+                if (dr1["租赁类型"] != DBNull.Value) 租赁类型 = dr1["租赁类型"].ToString();
+                if (dr1["项目地址"] != DBNull.Value) 项目地址 = dr1["项目地址"].ToString();
                 // Dates are formatted as yyyy-MM-dd, for example 2020-03-05; a non-date value
                 // makes Convert throw.
-                if (!(dr1["起始日期"] == DBNull.Value)) 起始日期 = Convert.ToDateTime(dr1["起始日期"]).ToString("yyyy-MM-dd");
-                if (!(dr1["截止日期"] == DBNull.Value)) 截止日期 = Convert.ToDateTime(dr1["截止日期"]).ToString("yyyy-MM-dd"); 
+                if (dr1["起始日期"] != DBNull.Value) 起始日期 = Convert.ToDateTime(dr1["起始日期"]).ToString("yyyy-MM-dd");
+                if (dr1["截止日期"] != DBNull.Value) 截止日期 = Convert.ToDateTime(dr1["截止日期"]).ToString("yyyy-MM-dd"); 
             }
 
             ht.Add("rp_公司名称", 公司名称);
@@ -176,7 +176,6 @@ namespace 主界面
 
         public  void 输出Excel表()
         {
-            LocalReport report = this.reportViewer1.LocalReport;
             string deviceInfo = "<DeviceInfo><SimplePageHeaders>True</SimplePageHeaders></DeviceInfo>";
             Warning[] warnings;
             string[] streamIds;

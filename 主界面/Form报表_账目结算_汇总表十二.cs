@@ -107,7 +107,6 @@ namespace 主界面
 
         public void 输出Excel表()
         {
-            LocalReport report = this.reportViewer1.LocalReport;
             string deviceInfo = "<DeviceInfo><SimplePageHeaders>True</SimplePageHeaders></DeviceInfo>";
             Warning[] warnings;
             string[] streamIds;

@@ -60,8 +60,8 @@ namespace 主界面
             this.Controls.Add(this.reportViewer1);
             this.Name = "Form报表_账目结算_表2";
             this.Text = "报表_材料租赁_账目结算_表2";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form报表_材料租赁简明结算单_FormClosing);
-            this.Load += new System.EventHandler(this.Form报表_材料租赁简明结算单_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form报表_账目结算_表2_FormClosing);
+            this.Load += new System.EventHandler(this.Form报表_账目结算_表2_Load);
             ((System.ComponentModel.ISupportInitialize)(this.报表_材料租赁简明结算单IBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.建筑材料租赁DataSet5)).EndInit();
             this.ResumeLayout(false);

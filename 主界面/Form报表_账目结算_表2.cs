@@ -29,7 +29,7 @@ namespace 主界面
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Form报表_材料租赁简明结算单_Load(object sender, EventArgs e)
+        private void Form报表_账目结算_表2_Load(object sender, EventArgs e)
         {
             string sViewTableName = "报表_材料租赁简明结算单I";
 
@@ -37,12 +37,12 @@ namespace 主界面
             // query below; SetParameters must follow this data binding and precede RefreshReport.
             reportViewer1.LocalReport.DataSources.Clear();
             DataSet dsNow = new DataSet();
-            string sTableName= "DataSet1";
+            string sDataSourceName= "DataSet1";
             // Rows are ordered by rental/return date, then start and end date, so row 0 read for
             // the header is the earliest.
             string strSQL = "select * from " + sViewTableName + " Order by  租还日期,起始日期,截止日期 asc ";
             DataTable dtResults = myDB.GetDataTableBySql2(dsNow, sViewTableName, strSQL);
-            reportViewer1.LocalReport.DataSources.Add(new Microsoft.Reporting.WinForms.ReportDataSource(sTableName, dtResults));
+            reportViewer1.LocalReport.DataSources.Add(new Microsoft.Reporting.WinForms.ReportDataSource(sDataSourceName, dtResults));
 
             //******************************************
             //得到主报表参数
@@ -132,7 +132,6 @@ namespace 主界面
         /// <param name="e"></param>
         private void SubreportProcessingEventHandler(object sender, SubreportProcessingEventArgs e)
         {
-            string s_1 = "DataSet1";
             string s_2 = "报表_材料租赁简明计算单II";
             string s_3 = "报表_材料租赁简明结算单III";
             string s_4 = "报表_材料租赁简明计算单IV";
@@ -153,7 +152,7 @@ namespace 主界面
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Form报表_材料租赁简明结算单_FormClosing(object sender, FormClosingEventArgs e)
+        private void Form报表_账目结算_表2_FormClosing(object sender, FormClosingEventArgs e)
         {
             reportViewer1.LocalReport.Dispose();
         }

@@ -40,7 +40,7 @@ namespace 主界面
             InitializeComponent();
         }
 
-        private void Form报表_材料租赁简明结算单_Load(object sender, EventArgs e)
+        private void Form报表_账目结算_表3_Load(object sender, EventArgs e)
         {
             // 简明结算单重新计算
             string strSql = "报表_材料租赁简明结算单I";
@@ -151,7 +151,7 @@ namespace 主界面
             e.DataSources.Add(new Microsoft.Reporting.WinForms.ReportDataSource("DataSet4", dt结算部分));
         }
 
-        private void Form报表_材料租赁简明结算单_FormClosing(object sender, FormClosingEventArgs e)
+        private void Form报表_账目结算_表3_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Disposing the LocalReport on close means this instance cannot be shown again.
             this.reportViewer1.LocalReport.Dispose();
@@ -197,8 +197,8 @@ namespace 主界面
             this.Controls.Add(this.reportViewer1);
             this.Name = "Form报表_账目结算_表3";
             this.Text = "Form报表_材料租赁简明结算单";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form报表_材料租赁简明结算单_FormClosing);
-            this.Load += new System.EventHandler(this.Form报表_材料租赁简明结算单_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form报表_账目结算_表3_FormClosing);
+            this.Load += new System.EventHandler(this.Form报表_账目结算_表3_Load);
             ((System.ComponentModel.ISupportInitialize)(this.报表_材料租赁简明结算单IBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.建筑材料租赁DataSet5)).EndInit();
             this.ResumeLayout(false);

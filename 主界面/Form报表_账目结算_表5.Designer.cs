@@ -72,8 +72,8 @@ namespace 主界面
             this.Name = "Form报表_账目结算_表5";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "报表_材料租赁_账目结算_表5";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form报表_材料租赁简明结算单_FormClosing);
-            this.Load += new System.EventHandler(this.Form报表_材料租赁简明结算单_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form报表_账目结算_表5_FormClosing);
+            this.Load += new System.EventHandler(this.Form报表_账目结算_表5_Load);
             ((System.ComponentModel.ISupportInitialize)(this.报表_材料租赁简明结算单IBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.建筑材料租赁DataSet5)).EndInit();
             this.ResumeLayout(false);

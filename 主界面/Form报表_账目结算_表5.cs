@@ -26,13 +26,13 @@ namespace 主界面
         /// Requires myDB to be assigned before the form is shown; it is dereferenced without a
         /// check.
         /// </summary>
-        private void Form报表_材料租赁简明结算单_Load(object sender, EventArgs e)
+        private void Form报表_账目结算_表5_Load(object sender, EventArgs e)
         {
 
             string SubReportCaption清单 = "报表_材料租赁简明结算单I";
 
             this.reportViewer1.LocalReport.DataSources.Clear();
-            DataSet rptDataSet = new DataSet(); ;
+            DataSet rptDataSet = new DataSet();
             System.Data.DataTable dt = myDB.GetDataTableBySql(rptDataSet, SubReportCaption清单);
 
             // Name "DataSet1" must match the main report's data set; clearing first drops the
@@ -159,7 +159,7 @@ namespace 主界面
             e.DataSources.Add(new ReportDataSource(SubDataSet赔偿, dt赔偿));
         }
 
-        private void Form报表_材料租赁简明结算单_FormClosing(object sender, FormClosingEventArgs e)
+        private void Form报表_账目结算_表5_FormClosing(object sender, FormClosingEventArgs e)
         {
             this.reportViewer1.LocalReport.Dispose();
         }

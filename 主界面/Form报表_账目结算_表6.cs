@@ -39,7 +39,7 @@ namespace 主界面
             InitializeComponent();
         }
 
-        private void Form报表_材料租赁简明结算单_Load(object sender, EventArgs e)
+        private void Form报表_账目结算_表6_Load(object sender, EventArgs e)
         {
             // 简明结算单重新计算
             string strSql = "报表_材料租赁简明结算单I";
@@ -151,7 +151,7 @@ namespace 主界面
             e.DataSources.Add(new Microsoft.Reporting.WinForms.ReportDataSource("DataSet4", dt结算部分));
         }
 
-        private void Form报表_材料租赁简明结算单_FormClosing(object sender, FormClosingEventArgs e)
+        private void Form报表_账目结算_表6_FormClosing(object sender, FormClosingEventArgs e)
         {
             // The LocalReport is disposed on closing, so this form instance cannot render again.
             this.reportViewer1.LocalReport.Dispose();
@@ -198,8 +198,8 @@ namespace 主界面
             this.Name = "Form报表_账目结算_表6";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "报表_材料租赁简明结算单";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form报表_材料租赁简明结算单_FormClosing);
-            this.Load += new System.EventHandler(this.Form报表_材料租赁简明结算单_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form报表_账目结算_表6_FormClosing);
+            this.Load += new System.EventHandler(this.Form报表_账目结算_表6_Load);
             ((System.ComponentModel.ISupportInitialize)(this.报表_材料租赁简明结算单IBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.建筑材料租赁DataSet5)).EndInit();
             this.ResumeLayout(false);

@@ -90,7 +90,6 @@ namespace 主界面
             System.Collections.ArrayList arrList = myDB.检索在用物品名称();
             if (arrList != null)
             {
-                int cnt = arrList.Count;
                 for (int i = 0; i < arrList.Count; i++)
                 {
                     col材料类别.Items.Add(arrList[i] as string);
@@ -161,7 +160,6 @@ namespace 主界面
             if (grid.Rows.Count > 0)
             {
 
-                double 合计金额 = 0;
                 int curR = 0;
                 //检查输入
                 //检查行列表
