@@ -8,10 +8,10 @@ using 主界面.Stock;
 
 namespace 主界面.Tests
 {
-    /// <summary>Data layer jobs 4-7: rent bills, return bills, stock and the sheet import.</summary>
-    public partial class DatabaseJobsTests
+    /// <summary>Data layer: rent bills, return bills, stock and the sheet import.</summary>
+    public partial class DatabaseTests
     {
-        // ---- job 4: rent bills ----
+        // ---- rent bills ----
 
         [Fact]
         public void Rent_bills_are_added_changed_and_deleted_and_take_the_stock_with_them()
@@ -47,7 +47,7 @@ namespace 主界面.Tests
             Assert.Equal(21, ((POJORentBill)Assert.Single(db.get合同租赁账单(c.sno))).fid);
         }
 
-        // ---- job 5: return bills ----
+        // ---- return bills ----
 
         [Fact]
         public void Return_bills_are_added_changed_and_deleted_and_put_the_stock_back()
@@ -105,7 +105,7 @@ namespace 主界面.Tests
             Assert.Equal(new[] { "6|36" }, Stock(db));
         }
 
-        // ---- job 6: stock ----
+        // ---- stock ----
 
         [Fact]
         public void Stock_entries_are_kept_and_summed_with_the_bills_into_the_stock_detail()
@@ -144,7 +144,7 @@ namespace 主界面.Tests
             };
         }
 
-        // ---- job 7: import of sheet lines ----
+        // ---- import of sheet lines ----
 
         [Fact]
         public void Sheet_lines_are_imported_as_bills_counted_unmarked_and_deleted()

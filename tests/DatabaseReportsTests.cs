@@ -7,10 +7,10 @@ using 主界面.DALayer;
 
 namespace 主界面.Tests
 {
-    /// <summary>Data layer jobs 8-9: fee templates and the material statistics.</summary>
-    public partial class DatabaseJobsTests
+    /// <summary>Data layer: fee templates and the material statistics.</summary>
+    public partial class DatabaseTests
     {
-        // ---- job 8: fee templates ----
+        // ---- fee templates ----
 
         [Fact]
         public void Fee_templates_are_saved_looked_up_changed_and_deleted()
@@ -37,7 +37,7 @@ namespace 主界面.Tests
             Assert.Equal("清洗费", Assert.Single(db.get附加或赔偿费项目("附加费", "钢管")).project);
         }
 
-        // ---- job 9: material statistics ----
+        // ---- material statistics ----
 
         /// <summary>
         /// 宏达建筑 rents out 10 根 on 3-1 (bill 0001) and returns 4 on 3-20 (0002, with a fee line

@@ -10,10 +10,10 @@ using 主界面.DALayer;
 namespace 主界面.Tests
 {
     /// <summary>
-    /// Data layer jobs 1-9, each through the real Database on a fresh database. This part holds
+    /// The data layer's work, each part through the real Database on a fresh database. This part holds
     /// users, the material catalogue, contracts and the small helpers the other parts share.
     /// </summary>
-    public partial class DatabaseJobsTests
+    public partial class DatabaseTests
     {
         // ---- shared helpers ----
 
@@ -83,7 +83,7 @@ namespace 主界面.Tests
             Assert.True(db.调整库存("归还账单", "增加", c, null, new ArrayList(lines), "归还"));
         }
 
-        // ---- job 1: users ----
+        // ---- users ----
 
         [Fact]
         public void Users_log_in_with_the_right_password_only()
@@ -119,7 +119,7 @@ namespace 主界面.Tests
             Assert.All(admin.操作授权值.Take(admin.操作项目数量), Assert.True);
         }
 
-        // ---- job 2: material catalogue ----
+        // ---- material catalogue ----
 
         [Fact]
         public void Materials_and_specs_are_defined_changed_listed_and_deleted()
@@ -209,7 +209,7 @@ namespace 主界面.Tests
             Assert.Empty(db.GetAllMaterialSheet());
         }
 
-        // ---- job 3: contracts ----
+        // ---- contracts ----
 
         [Fact]
         public void A_contract_is_stored_with_prices_fees_and_suspensions_then_changed_ended_and_deleted()

@@ -109,7 +109,7 @@ namespace 主界面.Tests
         [Fact]
         public void 报损清单_lists_the_written_off_stock()
         {
-            db.保存库存输入(new ArrayList { DatabaseJobsTests.StockEntry("购入", new DateTime(2024, 2, 20), 100), DatabaseJobsTests.StockEntry("报损", new DateTime(2024, 2, 25), 2) }, false);
+            db.保存库存输入(new ArrayList { DatabaseTests.StockEntry("购入", new DateTime(2024, 2, 20), 100), DatabaseTests.StockEntry("报损", new DateTime(2024, 2, 25), 2) }, false);
             Form主界面 main = Login();
             Click(main, "mnu报损清单");
             string text = Report<Form报表_报损清单>();
